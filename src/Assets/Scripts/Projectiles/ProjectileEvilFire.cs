@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class ProjectileEvilFire : SimpleProjectile
+{
+    private bool isInit;
+    private float delayClock;
+    private float delayTime;
+    public ProjectileEvilFire()
+    {
+    }
+
+    public override void abs_resetProjectileConfig()
+    {
+        config = new SimpleProjectileConfig();
+        config.aniName = "fire04";
+        config.testWall = true;
+        config.collisionDie = false;
+        config.interval = 1;
+        config.damageValue = 1f;
+        config.duration = 3f;
+        config.isPlayer = false;
+        config.gravity = 0f;
+        config.effectScale = 1f;
+        config.dirX = 1;
+        config.isDieWhenAniEnd = true;
+        config.boxColliderCenter = new Vector2(0, 0f);
+        config.boxColliderSize = new Vector2(16, 16);
+        config.testEntityType = new TestEntityType[1];
+        config.hitCountLimit = int.MaxValue;
+        config.dieParticleTypes = FXParticleTypes.None;
+        config.disappearMode = ProjectileDisappearType.HitCheckAll;
+        alive = true;
+        isInit = false;
+        delayClock = 0f;
+        delayTime = 0f;
+    }
+
+    public override void onEnterFrame(float dt)
+    {
+        if (Game.Instance.Paused) return;
+
+        if (isInit)
+        {
+            delayClock += Game.Instance.fixedTimer.dt;
+            if(delayClock >= delayTime)
+            {
+                isInit = false;
+                InitPosition();
+            }
+            return;
+        }
+        base.onEnterFrame(dt);
+    }
+
+    public void DelayShoot(float time)
+    {
+        delayTime = time;
+        isInit = true;
+        alpha = 0f;
+    }
+
+    void InitPosition()
+    {
+        alpha = 1;
+    }
+}
