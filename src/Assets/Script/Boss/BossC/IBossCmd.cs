@@ -1,0 +1,8 @@
+public interface IBossCmd
+{
+	void Excute ();
+
+	void Complete ();
+
+	void ForceComplete ();
+}

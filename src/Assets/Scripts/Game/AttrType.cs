@@ -1,0 +1,5 @@
+public enum AttrType
+{
+	DMG,
+	DMG_FINAL
+}

@@ -1,0 +1,4 @@
+public enum AudioSoundType
+{
+	player_bomb
+}

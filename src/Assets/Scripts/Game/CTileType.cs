@@ -1,0 +1,5 @@
+public static class CTileType
+{
+	public const int Empty = 0;
+	public const int Solid = 1;
+}

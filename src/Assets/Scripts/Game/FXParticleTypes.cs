@@ -1,0 +1,8 @@
+public enum FXParticleTypes
+{
+	None,
+	STEEL,
+	STONE,
+	FIRE,
+	SPARK
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Hud
+{
+	public GameObject control_iphone;
+}

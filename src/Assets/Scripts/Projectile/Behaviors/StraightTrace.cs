@@ -1,0 +1,27 @@
+using UnityEngine;
+
+// flies along startVec, its speed growing by acceleratedSpeed a frame
+public class StraightTrace : EntityBehavior
+{
+	public Vector3 startVec;
+	public float acceleratedSpeed;
+	public bool needRotate;
+	public float rotateOffset;
+	private float speed;
+
+	public override void start ()
+	{
+		speed = startVec.magnitude;
+	}
+
+	public override void update (float dt)
+	{
+		Vector3 dir = startVec.normalized;
+		entity.xVel = dir.x * speed;
+		entity.yVel = dir.y * speed;
+		speed += acceleratedSpeed;
+		if (needRotate) {
+			entity.rotation = Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg + rotateOffset;
+		}
+	}
+}

@@ -1,0 +1,248 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// a shot or hitbox: emitted by an owner, it flies for its duration and hurts the targets of its config
+public abstract class SimpleProjectile : Entity
+{
+	public SimpleProjectileConfig config;
+	public Vector3 emitPos;
+	public int playerTag;
+	public RotateSpikeCollider rotateSpikeColl;
+	public bool isShooting;
+	public EntityEvent onWallCollideLeft;
+	public EntityEvent onWallCollideRight;
+
+	protected float durationClock;
+	protected int hitCount;
+	protected int frameCount;
+	private Dictionary<Entity, int> lastHitFrame = new Dictionary<Entity, int> ();
+	private List<EntityBehavior> behaviors = new List<EntityBehavior> ();
+
+	public abstract void abs_resetProjectileConfig ();
+
+	public override void reset ()
+	{
+		currentAnimationName = "SingleFrame";
+		base.reset ();
+		isShooting = false;
+		durationClock = 0;
+		hitCount = 0;
+		frameCount = 0;
+		lastHitFrame.Clear ();
+		abs_resetProjectileConfig ();
+		applyConfig ();
+	}
+
+	protected virtual void applyConfig ()
+	{
+		if (!string.IsNullOrEmpty (config.aniName)) {
+			currentAnimationName = config.aniName;
+			isSingleFrame = false;
+		} else {
+			currentAnimationName = "SingleFrame";
+			isSingleFrame = true;
+			singleSpriteName = config.singleSpriteName;
+		}
+		rebuildAnimationClip ();
+		gravity = config.gravity;
+		isTestTile = config.testWall;
+		isStopByCollider = true;
+		damage = Mathf.CeilToInt (config.damageValue);
+		scaleX = config.isIgnoreOwnerScaleX ? 1 : config.dirX;
+		if (config.testEntityType == null) {
+			config.testEntityType = new[]{ TestEntityType.ENEMY, TestEntityType.GEAR };
+		}
+		if (config.boxColliderSize != Vector2.zero) {
+			selfCollider.center = config.boxColliderCenter;
+			selfCollider.size = new Vector3 (config.boxColliderSize.x, config.boxColliderSize.y, 1);
+		} else if (config.realW > 0 || config.realH > 0) {
+			selfCollider.center = new Vector3 (config.realWOffset, 0);
+			selfCollider.size = new Vector3 (config.realW, config.realH, 1);
+		}
+	}
+
+	public virtual void ReadyToShoot ()
+	{
+		if (config.forcePos != Vector2.zero) {
+			x = config.forcePos.x;
+			y = config.forcePos.y;
+		} else if (owner != null) {
+			Vector3 offset = config.startPosOffset;
+			var enemy = owner as Enemy;
+			if (enemy != null) {
+				offset += enemy.shootPointOffset;
+			}
+			x = owner.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
+			y = owner.y + offset.y;
+		}
+		emitPos = new Vector3 (x, y);
+		isShooting = true;
+		applyTransform ();
+		Game.log ("emit " + name + " at " + x + "," + y);
+	}
+
+	public T AddEntityBehavior<T> () where T : EntityBehavior, new()
+	{
+		foreach (var behavior in behaviors) {
+			if (behavior is T) {
+				return (T)behavior;
+			}
+		}
+		var added = new T ();
+		added.entity = this;
+		added.enabled = true;
+		behaviors.Add (added);
+		return added;
+	}
+
+	public void EnableProjectileBehavior<T> (bool enable = true) where T : EntityBehavior
+	{
+		foreach (var behavior in behaviors) {
+			if (behavior is T) {
+				behavior.enabled = enable;
+				behavior.started = false;
+			}
+		}
+	}
+
+	public override void onEnterFrame (float dt)
+	{
+		if (!isShooting) {
+			return;
+		}
+		frameCount++;
+		base.onEnterFrame (dt);
+		if (!alive || !isStarted) {
+			return;
+		}
+		if (config.isFollowParentLive && owner != null && !owner.alive) {
+			die ();
+			return;
+		}
+		testTargets ();
+		if (!alive) {
+			return;
+		}
+		durationClock += Game.Instance.fixedTimer.dt;
+		if (durationClock >= config.duration) {
+			die ();
+		} else if (config.mapBorderDie && isOutOfMap (shifted (Vector3.zero))) {
+			die ();
+		}
+	}
+
+	public override void handleMovement (float dt)
+	{
+		foreach (var behavior in behaviors.ToArray ()) {
+			if (behavior.enabled) {
+				if (!behavior.started) {
+					behavior.started = true;
+					behavior.start ();
+				}
+				behavior.update (dt);
+			}
+		}
+		base.handleMovement (dt);
+	}
+
+	protected override void onBlocked (int axis, float sign)
+	{
+		base.onBlocked (axis, sign);
+		if (axis == 0) {
+			fire (sign > 0 ? onWallCollideRight : onWallCollideLeft);
+		}
+		if (config.collisionDie) {
+			die ();
+		}
+	}
+
+	protected override void testRanges ()
+	{
+	}
+
+	protected override void testPlayerContact ()
+	{
+	}
+
+	// the targets of config.testEntityType that the hitbox touches
+	protected virtual void testTargets ()
+	{
+		if (hitCount >= config.hitCountLimit) {
+			return;
+		}
+		foreach (var target in getTargets ()) {
+			if (!alive || hitCount >= config.hitCountLimit) {
+				return;
+			}
+			if (target == this || target == owner || !target.alive || !overlaps (selfCollider.bounds, target.selfCollider.bounds)) {
+				continue;
+			}
+			int last;
+			if (lastHitFrame.TryGetValue (target, out last) && (config.interval <= 0 || frameCount - last < config.interval)) {
+				continue;
+			}
+			lastHitFrame [target] = frameCount;
+			hitCount++;
+			hitTarget (target, target is Enemy);
+			if (config.disappearMode == ProjectileDisappearType.HitCheckOnce) {
+				return;
+			}
+		}
+	}
+
+	private List<Entity> getTargets ()
+	{
+		var targets = new List<Entity> ();
+		var types = new List<TestEntityType> (config.testEntityType);
+		foreach (var entity in Game.Instance.entities) {
+			if (entity is Player ? types.Contains (TestEntityType.PLAYER)
+				: entity is Enemy ? types.Contains (TestEntityType.ENEMY) && !(config.isPlayer && entity.isIgnoreThisHitByPlayer)
+				: entity is SimpleGear && types.Contains (TestEntityType.GEAR) && !entity.isIgnoreThisHitByPlayer) {
+				targets.Add (entity);
+			}
+		}
+		return targets;
+	}
+
+	protected virtual void hitTarget (Entity target, bool isEnemy)
+	{
+		target.takeHit (damage, false, false, this);
+		if (config.targetBuffList != null) {
+			foreach (var buffId in config.targetBuffList) {
+				target.buffContainer.AddNewBuff (buffId);
+			}
+		}
+		if (config.collisionDie) {
+			die ();
+		}
+	}
+
+	protected override void onAnimationPassEnd ()
+	{
+		base.onAnimationPassEnd ();
+		if (config.isDieWhenAniEnd && alive) {
+			die ();
+		}
+	}
+
+	public override void die ()
+	{
+		if (!alive) {
+			return;
+		}
+		alive = false;
+		Game.log (name + " die at " + x + "," + y);
+		emitProjectileWhenDie ();
+		finishDie ();
+	}
+
+	public virtual void emitProjectileWhenDie ()
+	{
+		if (!string.IsNullOrEmpty (config.dieEffectName)) {
+			Game.Instance.fxManager.emitEffect (config.dieEffectName, x + config.dieEffectPosOffset.x, y + config.dieEffectPosOffset.y);
+		}
+		if (config.dieParticleTypes != FXParticleTypes.None) {
+			Game.Instance.fxManager.emitParticles (new Vector2 (x, y), config.effectScale, config.dieParticleTypes, 10);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// the zombie that throws ProjectileZombieBone
+public class EnemyZombie : Enemy
+{
+	public void TurnToBreakState ()
+	{
+	}
+}

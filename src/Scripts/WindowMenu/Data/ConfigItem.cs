@@ -1,0 +1,4 @@
+public class ConfigItem
+{
+	public string desc = string.Empty;
+}

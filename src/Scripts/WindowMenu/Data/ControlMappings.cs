@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ControlMappings : MonoBehaviour
+{
+	public void resetKeySetting ()
+	{
+	}
+}

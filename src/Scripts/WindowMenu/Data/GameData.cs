@@ -1,0 +1,9 @@
+public class GameData
+{
+	public static GameData Instance = new GameData ();
+	public SavedData m_savedData = new SavedData ();
+
+	public void setDefaultKeyTypeToKeyCode ()
+	{
+	}
+}

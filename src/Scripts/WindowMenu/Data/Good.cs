@@ -1,0 +1,4 @@
+public class Good
+{
+	public ConfigItem ConfigItem;
+}

@@ -1,0 +1,4 @@
+public class Main
+{
+	public static PlayerStats playerStats = new PlayerStats ();
+}

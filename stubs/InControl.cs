@@ -1,0 +1,19 @@
+// Stand-in for the InControl input plug-in, written from the game's callers because the plug-in is not available.
+namespace InControl
+{
+	public class InputManager
+	{
+		public static InputDevice ActiveDevice { get; } = new InputDevice ();
+	}
+
+	public class InputDevice
+	{
+		public InputControl Command { get; } = new InputControl ();
+	}
+
+	public class InputControl
+	{
+		/// <summary>True during the frame the control was pressed; the host sets it and clears it after the frame.</summary>
+		public bool WasPressed { get; set; }
+	}
+}
