@@ -14,7 +14,7 @@ public class Scene
 	public readonly Dictionary<string, Component> named = new Dictionary<string, Component> ();
 	public Component last;
 	private readonly Action<string> print;
-	private readonly Dictionary<Entity, string> shown = new Dictionary<Entity, string> ();
+	private readonly Dictionary<Component, string> shown = new Dictionary<Component, string> ();
 	private readonly List<string> pressed = new List<string> ();
 
 	private static Scene current;
@@ -73,9 +73,12 @@ public class Scene
 			Run (int.Parse (plain [1]));
 			break;
 		case "call":
-			Call (Find (plain [1]), plain [2], plain.Skip (3).ToArray ());
+			Call (Target (plain [1]), plain [2], plain.Skip (3).ToArray ());
 			break;
 		case "press":
+			if (!Keys ().ContainsKey (plain [1])) {
+				throw new Exception ("unknown key: " + plain [1]);
+			}
 			pressed.Add (plain [1]);
 			break;
 		case "click":
@@ -100,6 +103,22 @@ public class Scene
 		return named [name];
 	}
 
+	// a named object, or a static path such as Main.playerStats or GameData.Instance.m_savedData.listVolume
+	public object Target (string name)
+	{
+		if (named.ContainsKey (name)) {
+			return named [name];
+		}
+		var path = name.Split ('.');
+		object target = null;
+		var type = FindType (path [0]);
+		for (int i = 1; i < path.Length; i++) {
+			target = type.GetField (path [i]).GetValue (target);
+			type = target.GetType ();
+		}
+		return target;
+	}
+
 	public T Get<T> (string name) where T : Component
 	{
 		return (T)named [name];
@@ -115,7 +134,7 @@ public class Scene
 		go.transform.position = new Vector3 (x, y);
 		var component = go.AddComponent (type);
 		foreach (var option in options) {
-			if (option.Key == "name") {
+			if (option.Key == "name" || option.Key.Contains (".") || option.Value.StartsWith ("in:")) {
 				continue;
 			}
 			if (option.Key == "params") {
@@ -129,17 +148,42 @@ public class Scene
 				box.size = new Vector3 (Float (size [0]), Float (size [1]), 1);
 				box.center = new Vector3 (0, Float (size [1]) / 2);
 				field.SetValue (component, box);
+			} else if (field.FieldType.IsGenericType && typeof(IList).IsAssignableFrom (field.FieldType)) {
+				// a list of parts: that many plain child objects
+				var list = (IList)Activator.CreateInstance (field.FieldType);
+				for (int n = 0; n < int.Parse (option.Value); n++) {
+					list.Add (AddPart (go, option.Key + n, field.FieldType.GetGenericArguments () [0]));
+				}
+				field.SetValue (component, list);
+			} else if (option.Value == "parts") {
+				// a part with the parts that it holds in the prefab
+				var part = AddPart (go, option.Key, field.FieldType);
+				AddParts (part);
+				field.SetValue (component, part);
 			} else {
 				field.SetValue (component, Convert (option.Value, field.FieldType));
 			}
 		}
 		AddParts (component);
+		// PART=in:OTHER: that part sits inside another part of the prefab
+		foreach (var option in options.Where (o => o.Value.StartsWith ("in:"))) {
+			var part = (Component)FindField (type, option.Key).GetValue (component);
+			part.transform.SetParent (((Component)FindField (type, option.Value.Substring (3)).GetValue (component)).transform);
+		}
+		// PART.FIELD=VALUE sets a field of a part, as the prefab holds it
+		foreach (var option in options.Where (o => o.Key.Contains ("."))) {
+			var path = option.Key.Split ('.');
+			var part = FindField (type, path [0]).GetValue (component);
+			var field = FindField (part.GetType (), path [1]);
+			field.SetValue (part, Convert (option.Value, field.FieldType));
+		}
 		named [name] = component;
 		last = component;
 		return component;
 	}
 
 	// the unset parts a prefab would hold: a plain child object for each Component or GameObject field
+	// (and, out of entities, the parts of those parts)
 	private static void AddParts (Component component)
 	{
 		foreach (var field in AllFields (component.GetType ())) {
@@ -151,7 +195,11 @@ public class Scene
 			if (type == typeof(GameObject)) {
 				field.SetValue (component, AddPart (component.gameObject, field.Name, null).gameObject);
 			} else if (typeof(Component).IsAssignableFrom (type) && type != typeof(Component) && !type.IsAbstract) {
-				field.SetValue (component, AddPart (component.gameObject, field.Name, type));
+				var part = AddPart (component.gameObject, field.Name, type);
+				field.SetValue (component, part);
+				if (!(component is Entity) && part is MonoBehaviour) {
+					AddParts (part);
+				}
 			}
 		}
 	}
@@ -200,7 +248,7 @@ public class Scene
 		return projectile;
 	}
 
-	public object Call (Component target, string methodName, params string[] args)
+	public object Call (object target, string methodName, params string[] args)
 	{
 		var method = target.GetType ().GetMethods (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 			.First (m => m.Name == methodName && m.GetParameters ().Count (p => !p.IsOptional) <= args.Length && m.GetParameters ().Length >= args.Length);
@@ -230,6 +278,10 @@ public class Scene
 		if (typeof(Entity).IsAssignableFrom (type)) {
 			return null;
 		}
+		if (type.IsClass) {
+			// an object of the class named, e.g. WindowAnimateParam_SlideIn
+			return Activator.CreateInstance (FindType (text));
+		}
 		return System.Convert.ChangeType (text, type, CultureInfo.InvariantCulture);
 	}
 
@@ -242,24 +294,48 @@ public class Scene
 	public void Run (int frames)
 	{
 		for (int i = 0; i < frames; i++) {
-			InControl.InputManager.ActiveDevice.Command.WasPressed = pressed.Contains ("Command");
+			var keys = Keys ();
+			foreach (var key in keys) {
+				key.Value.WasPressed = pressed.Contains (key.Key);
+			}
 			EngineLoop.Frame ();
-			InControl.InputManager.ActiveDevice.Command.WasPressed = false;
+			foreach (var key in keys.Values) {
+				key.WasPressed = false;
+			}
 			pressed.Clear ();
 			Show ();
 		}
+	}
+
+	// the keys a scene can press, as they reach the InControl device
+	private static Dictionary<string, InControl.InputControl> Keys ()
+	{
+		var device = InControl.InputManager.ActiveDevice;
+		return new Dictionary<string, InControl.InputControl> { { "Esc", device.Back }, { "Left", device.DPadLeft }, { "Right", device.DPadRight },
+			{ "Up", device.DPadUp }, { "Down", device.DPadDown }, { "Command", device.Command } };
 	}
 
 	private void Show ()
 	{
 		foreach (var entity in Game.Instance.entities.ToArray ()) {
 			var line = entity.GetType ().Name + " x=" + Round (entity.x) + " y=" + Round (entity.y) + " state=" + entity.state
-			           + " hp=" + entity.health + (entity.alive ? "" : " dead");
-			string before;
-			if (!shown.TryGetValue (entity, out before) || before != line) {
-				shown [entity] = line;
-				print ("f=" + Time.frameCount + " " + entity.name + " " + line);
-			}
+			           + " hp=" + entity.health + (entity.alive ? "" : " dead") + (entity.alpha != 1 ? " alpha=" + Round (entity.alpha) : "");
+			Report (entity, line);
+		}
+		// the shown windows and tabs: where they are and the texts on them
+		foreach (var ui in named.Values.Where (c => (c is CustomWindow || c is CustomTabSubview) && c.gameObject.activeInHierarchy).ToArray ()) {
+			var texts = Enumerable.Range (0, ui.transform.childCount).Select (i => ui.transform.GetChild (i).GetComponent<tk2dTextMesh> ())
+				.Where (text => text != null).Select (text => " " + text.name + "=\"" + text.text + "\"");
+			Report (ui, ui.GetType ().Name + " x=" + Round (ui.transform.localPosition.x) + " y=" + Round (ui.transform.localPosition.y) + string.Concat (texts));
+		}
+	}
+
+	private void Report (Component component, string line)
+	{
+		string before;
+		if (!shown.TryGetValue (component, out before) || before != line) {
+			shown [component] = line;
+			print ("f=" + Time.frameCount + " " + component.name + " " + line);
 		}
 	}
 

@@ -6,9 +6,15 @@ namespace InControl
 		public static InputDevice ActiveDevice { get; } = new InputDevice ();
 	}
 
+	/// <summary>The active pad; the keyboard's Esc and arrow keys reach it as Back and the D-pad.</summary>
 	public class InputDevice
 	{
 		public InputControl Command { get; } = new InputControl ();
+		public InputControl Back { get; } = new InputControl ();
+		public InputControl DPadLeft { get; } = new InputControl ();
+		public InputControl DPadRight { get; } = new InputControl ();
+		public InputControl DPadUp { get; } = new InputControl ();
+		public InputControl DPadDown { get; } = new InputControl ();
 	}
 
 	public class InputControl

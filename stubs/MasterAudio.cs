@@ -9,7 +9,6 @@ namespace DarkTonic.MasterAudio
 
 		/// <summary>Raised for each sound or playlist played: "sound:NAME" or "music:NAME".</summary>
 		public static event Action<string> Played;
-		public static string LastPlayed { get; private set; }
 
 		public static float MasterVolumeLevel { get => masterVolume; set => masterVolume = Math.Clamp (value, 0f, 1f); }
 		public static float PlaylistMasterVolume { get => playlistVolume; set => playlistVolume = Math.Clamp (value, 0f, 1f); }
@@ -19,7 +18,6 @@ namespace DarkTonic.MasterAudio
 
 		static void play (string what)
 		{
-			LastPlayed = what;
 			Played?.Invoke (what);
 		}
 	}

@@ -16,12 +16,20 @@ public class FxManager
 		return projectile;
 	}
 
+	// a balloon over the player's head about item goodId (or skill tipType); it floats with the velocity the caller gives it
+	// until a tile or the map's edge stops it
 	public Entity createTipBaloon (int a, int goodId, string tipType)
 	{
 		var balloon = new GameObject ("TipBalloon").AddComponent<Entity> ();
 		balloon.isStarted = true;
+		balloon.isSingleFrame = true;
+		balloon.singleSpriteName = "TipBalloon " + (goodId >= 0 ? goodId.ToString () : tipType);
+		balloon.isTestGearTile = false;
+		balloon.x = Game.Instance.player.x;
+		balloon.y = Game.Instance.player.selfCollider.bounds.max.y;
 		balloon.reset ();
 		Game.Instance.addEntity (balloon);
+		Game.log ("tip balloon " + balloon.singleSpriteName + " at " + balloon.x + "," + balloon.y);
 		return balloon;
 	}
 

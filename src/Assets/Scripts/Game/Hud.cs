@@ -2,5 +2,11 @@ using UnityEngine;
 
 public class Hud
 {
-	public GameObject control_iphone;
+	// the on-screen pad and its key mappings
+	public GameObject control_iphone = new GameObject ("control_iphone");
+
+	public Hud ()
+	{
+		control_iphone.AddComponent<ControlMappings> ();
+	}
 }

@@ -1,3 +1,4 @@
+// a button that stays on or off (a tab, a check box, one of a choice)
 public class CustomTabButton : tk2dUIItem
 {
 	public bool active;
@@ -5,5 +6,6 @@ public class CustomTabButton : tk2dUIItem
 	public void setActive (bool value)
 	{
 		active = value;
+		Game.log (name + (value ? " on" : " off"));
 	}
 }

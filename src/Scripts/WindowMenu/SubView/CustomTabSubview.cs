@@ -1,8 +1,19 @@
 using UnityEngine;
 
+// a tab of a menu window: filled by updateByData when it is shown, it reads the input each frame while shown
 public class CustomTabSubview : MonoBehaviour
 {
 	public int param;
+
+	void Start ()
+	{
+		updateByData ();
+	}
+
+	void Update ()
+	{
+		handleInput ();
+	}
 
 	public virtual void handleInput ()
 	{

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+// an entry of a ScrollGridHelper list
 public class ItemUiItem : MonoBehaviour
 {
 	public CustomRewardItem customRewardItem;

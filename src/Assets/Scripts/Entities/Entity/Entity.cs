@@ -323,7 +323,7 @@ public class Entity : MovieClip
 	// a box overlaps a solid tile or leaves the map
 	protected virtual bool isBlocked (Bounds b)
 	{
-		if (isOutOfMap (b)) {
+		if (isOutOfMap (b) || isTestGearTile && SimpleGear.isGearTileAt (this, b)) {
 			return true;
 		}
 		var map = Game.Instance.map;
@@ -342,7 +342,8 @@ public class Entity : MovieClip
 	protected virtual bool isSolidAt (Vector3 point)
 	{
 		var map = Game.Instance.map;
-		return map.isSolid (Mathf.FloorToInt (point.x / map.tileW), Mathf.FloorToInt (point.y / map.tileH));
+		return map.isSolid (Mathf.FloorToInt (point.x / map.tileW), Mathf.FloorToInt (point.y / map.tileH))
+		|| isTestGearTile && SimpleGear.isGearTileAt (this, new Bounds (point, Vector3.zero));
 	}
 
 	// plays the zone of the current state and loops it

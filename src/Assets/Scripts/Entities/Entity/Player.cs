@@ -28,6 +28,10 @@ public class Player : Entity
 
 	public override void onEnterFrame (float dt)
 	{
+		if (buffContainer.buffList.Remove (13)) {
+			// buff 13, the spring jump, at the speed the spring set as it added the buff
+			yVel = GearSpring.curSpringJumpSpeed;
+		}
 		base.onEnterFrame (dt);
 		if (hit) {
 			hitClock -= Game.Instance.fixedTimer.dt;
