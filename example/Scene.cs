@@ -75,6 +75,13 @@ public class Scene
 		case "call":
 			Call (Target (plain [1]), plain [2], plain.Skip (3).ToArray ());
 			break;
+		case "set":
+			// FIELD=VALUE on a named object, e.g. a state the game itself would pick at random
+			foreach (var option in options) {
+				var setField = FindField (Find (plain [1]).GetType (), option.Key);
+				setField.SetValue (Find (plain [1]), Convert (option.Value, setField.FieldType));
+			}
+			break;
 		case "press":
 			if (!Keys ().ContainsKey (plain [1])) {
 				throw new Exception ("unknown key: " + plain [1]);
@@ -209,7 +216,7 @@ public class Scene
 		var child = new GameObject (name);
 		child.transform.SetParent (parent.transform);
 		child.transform.localPosition = Vector3.zero;
-		return type == null ? child.transform : child.AddComponent (type);
+		return type == null || type == typeof(Transform) ? child.transform : child.AddComponent (type);
 	}
 
 	private static IEnumerable<FieldInfo> AllFields (Type type)
@@ -278,6 +285,11 @@ public class Scene
 		if (typeof(Entity).IsAssignableFrom (type)) {
 			return null;
 		}
+		if (type == typeof(Vector3)) {
+			// x,y
+			var xy = text.Split (',');
+			return new Vector3 (Float (xy [0]), Float (xy [1]));
+		}
 		if (type.IsClass) {
 			// an object of the class named, e.g. WindowAnimateParam_SlideIn
 			return Activator.CreateInstance (FindType (text));
@@ -319,7 +331,8 @@ public class Scene
 	{
 		foreach (var entity in Game.Instance.entities.ToArray ()) {
 			var line = entity.GetType ().Name + " x=" + Round (entity.x) + " y=" + Round (entity.y) + " state=" + entity.state
-			           + " hp=" + entity.health + (entity.alive ? "" : " dead") + (entity.alpha != 1 ? " alpha=" + Round (entity.alpha) : "");
+			           + " hp=" + entity.health + (entity.alive ? "" : " dead") + (entity.alpha != 1 ? " alpha=" + Round (entity.alpha) : "")
+			           + (entity.rotation != 0 ? " rot=" + Round (entity.rotation) : "") + (entity.scaleY != 1 ? " scale=" + Round (entity.scaleY) : "");
 			Report (entity, line);
 		}
 		// the shown windows and tabs: where they are and the texts on them

@@ -40,7 +40,7 @@ public class GearDynamicPlatform : SimpleGear
 		if (paramConfig != null) {
 			string[] p = paramConfig.stringParamArr;
 			Vector3 endPos = minPos + new Vector3 (NHelper.ParseFloat (p [1]) * Game.Instance.map.tileW * NHelper.ParseInt (p [2]),
-				                 NHelper.ParseFloat (p [4]) * Game.Instance.map.tileH * NHelper.ParseInt (p [5]));
+				NHelper.ParseFloat (p [4]) * Game.Instance.map.tileH * NHelper.ParseInt (p [5]));
 			minPos = Vector3.Min (minPos, endPos);
 			maxPos = Vector3.Max (maxPos, endPos);
 			xVel = NHelper.ParseFloat (p [0]) * NHelper.ParseInt (p [2]);

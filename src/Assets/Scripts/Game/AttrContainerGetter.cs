@@ -1,4 +1,4 @@
-// attribute values before any item or buff: the damage of one enemy strike and the player's own damage
+// attribute values before any item or buff: the damage of one enemy strike
 public static class AttrContainerGetter
 {
 	public static int getTotalAttrValue (AttrType type)
@@ -6,8 +6,6 @@ public static class AttrContainerGetter
 		switch (type) {
 		case AttrType.DMG:
 			return 1;
-		case AttrType.DMG_FINAL:
-			return 2;
 		default:
 			return 0;
 		}

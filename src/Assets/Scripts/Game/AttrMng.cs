@@ -5,6 +5,9 @@ public class AttrMng
 
 	public float getTotalAttrValue (AttrType type)
 	{
+		if (type == AttrType.DMG_FINAL) {
+			return Game.Instance.player.Damage;
+		}
 		return AttrContainerGetter.getTotalAttrValue (type);
 	}
 }

@@ -1,11 +1,21 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // creates projectiles and effects
 public class FxManager
 {
+	// the projectiles a config names by id (dieProjectileList)
+	public static Dictionary<int, Type> projectileTypes = new Dictionary<int, Type> { { 1001, typeof(ProjectileTreeFire) } };
+
 	public T emitNewSimpleProjectileByT<T> (Entity owner, bool shootAtOnce = false) where T : SimpleProjectile
 	{
-		var projectile = new GameObject (typeof(T).Name).AddComponent<T> ();
+		return (T)emitNewSimpleProjectile (typeof(T), owner, shootAtOnce);
+	}
+
+	public SimpleProjectile emitNewSimpleProjectile (Type type, Entity owner, bool shootAtOnce = false)
+	{
+		var projectile = (SimpleProjectile)new GameObject (type.Name).AddComponent (type);
 		projectile.isStarted = true;
 		projectile.owner = owner;
 		projectile.reset ();

@@ -44,6 +44,8 @@ public abstract class SimpleProjectile : Entity
 			singleSpriteName = config.singleSpriteName;
 		}
 		rebuildAnimationClip ();
+		currentSprite.scale = new Vector3 (config.effectScale, config.effectScale, 1);
+		currentSprite.enabled = config.isShowSprite;
 		gravity = config.gravity;
 		isTestTile = config.testWall;
 		isStopByCollider = true;
@@ -72,8 +74,10 @@ public abstract class SimpleProjectile : Entity
 			if (enemy != null) {
 				offset += enemy.shootPointOffset;
 			}
-			x = owner.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
-			y = owner.y + offset.y;
+			// from the middle of the owner's body (an entity's x,y is its feet)
+			Vector3 from = owner.selfCollider.bounds.center;
+			x = from.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
+			y = from.y + offset.y;
 		}
 		emitPos = new Vector3 (x, y);
 		isShooting = true;
@@ -126,9 +130,17 @@ public abstract class SimpleProjectile : Entity
 		durationClock += Game.Instance.fixedTimer.dt;
 		if (durationClock >= config.duration) {
 			die ();
-		} else if (config.mapBorderDie && isOutOfMap (shifted (Vector3.zero))) {
+		} else if (config.mapBorderDie && isOffMap ()) {
 			die ();
 		}
+	}
+
+	// the hitbox has left the map entirely
+	private bool isOffMap ()
+	{
+		Bounds b = selfCollider.bounds;
+		var map = Game.Instance.map;
+		return b.max.x <= 0 || b.min.x >= map.mapW || b.max.y <= 0 || b.min.y >= map.mapH;
 	}
 
 	public override void handleMovement (float dt)
@@ -195,7 +207,8 @@ public abstract class SimpleProjectile : Entity
 		var targets = new List<Entity> ();
 		var types = new List<TestEntityType> (config.testEntityType);
 		foreach (var entity in Game.Instance.entities) {
-			if (entity is Player ? types.Contains (TestEntityType.PLAYER)
+			// a player safe after a hit (Player.hit) is no target: shots pass through it
+			if (entity is Player ? types.Contains (TestEntityType.PLAYER) && !((Player)entity).hit
 				: entity is Enemy ? types.Contains (TestEntityType.ENEMY) && !(config.isPlayer && entity.isIgnoreThisHitByPlayer)
 				: entity is SimpleGear && types.Contains (TestEntityType.GEAR) && !entity.isIgnoreThisHitByPlayer) {
 				targets.Add (entity);
@@ -215,6 +228,15 @@ public abstract class SimpleProjectile : Entity
 		if (config.collisionDie) {
 			die ();
 		}
+	}
+
+	public override void handleAnimation (float dt)
+	{
+		// a clip played once stays on its last frame
+		if (config.isAniOnce && frame >= (int)getZone (state).y) {
+			return;
+		}
+		base.handleAnimation (dt);
 	}
 
 	protected override void onAnimationPassEnd ()
@@ -243,6 +265,13 @@ public abstract class SimpleProjectile : Entity
 		}
 		if (config.dieParticleTypes != FXParticleTypes.None) {
 			Game.Instance.fxManager.emitParticles (new Vector2 (x, y), config.effectScale, config.dieParticleTypes, 10);
+		}
+		if (config.dieProjectileList != null) {
+			foreach (var id in config.dieProjectileList) {
+				var projectile = Game.Instance.fxManager.emitNewSimpleProjectile (FxManager.projectileTypes [id], owner);
+				projectile.config.forcePos = new Vector2 (x, y);
+				projectile.ReadyToShoot ();
+			}
 		}
 	}
 }

@@ -31,7 +31,8 @@ public class SimpleProjectileConfig
 	public int hitCountLimit = int.MaxValue;
 	public int[] targetBuffList;
 	public bool mapBorderDie = true;
-	public bool isFollowParentLive;
+	// dies with its owner (blasts that outlive the bomb that made them turn it off)
+	public bool isFollowParentLive = true;
 	public Vector3 startPosOffset;
 	public int realH;
 	public int realW;

@@ -206,7 +206,8 @@ public class Entity : MovieClip
 		if (isTestTile && moved.x * moveDir.x + moved.y * moveDir.y >= 0 && (xVel * moveDir.x + yVel * moveDir.y > 0) && isBlocked (shifted (moveDir * 0.5f))) {
 			fire (onWall);
 		}
-		if (moved.x * moveDir.x + moved.y * moveDir.y > 0 && !airborne && gravity != 0 && isTestTile && !isSolidAt (ledgeProbe ())) {
+		var walked = moved - gravityDir * Vector3.Dot (moved, gravityDir);
+		if (walked.sqrMagnitude > 0 && !airborne && gravity != 0 && isTestTile && !isSolidAt (ledgeProbe (walked.normalized))) {
 			onLedgeFound ();
 		}
 	}
@@ -215,12 +216,12 @@ public class Entity : MovieClip
 	{
 	}
 
-	// the point just past the foot of the leading side, along moveDir and gravityDir
-	protected Vector3 ledgeProbe ()
+	// the point just past the foot of the leading side, along the walk (across gravityDir) and gravityDir
+	protected Vector3 ledgeProbe (Vector3 walkDir)
 	{
 		Bounds b = shifted (Vector3.zero);
 		Vector3 e = b.size * 0.5f;
-		return b.center + moveDir * (Mathf.Abs (moveDir.x) * e.x + Mathf.Abs (moveDir.y) * e.y + 0.5f)
+		return b.center + walkDir * (Mathf.Abs (walkDir.x) * e.x + Mathf.Abs (walkDir.y) * e.y + 0.5f)
 		+ gravityDir * (Mathf.Abs (gravityDir.x) * e.x + Mathf.Abs (gravityDir.y) * e.y + 0.5f);
 	}
 
@@ -320,7 +321,7 @@ public class Entity : MovieClip
 		return b.min.x < -0.001f || b.max.x > map.mapW + 0.001f || b.min.y < -0.001f || b.max.y > map.mapH + 0.001f;
 	}
 
-	// a box overlaps a solid tile or leaves the map
+	// a box overlaps a solid tile or a gear that is a tile (SimpleGear.currentTileType), or leaves the map
 	protected virtual bool isBlocked (Bounds b)
 	{
 		if (isOutOfMap (b) || isTestGearTile && SimpleGear.isGearTileAt (this, b)) {

@@ -21,6 +21,8 @@ public class Player : Entity
 	{
 		currentAnimationName = "Player";
 		base.reset ();
+		// the tag triggers look for (RotateSpikeCollider), on the object that holds the player's collider
+		selfCollider.gameObject.tag = "Player";
 		gravity = 1;
 		hit = false;
 		lastActionState = state;

@@ -13,6 +13,9 @@ public class FirstTrace : EntityBehavior
 		to.z = 0;
 		dir = to.sqrMagnitude > 0 ? to.normalized : Vector3.right;
 		speed = param.startSpeed;
+		if (param.needRotate) {
+			entity.rotation = Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg;
+		}
 	}
 
 	public override void update (float dt)
@@ -20,8 +23,5 @@ public class FirstTrace : EntityBehavior
 		entity.xVel = dir.x * speed;
 		entity.yVel = dir.y * speed;
 		speed += param.acceleratedSpeed;
-		if (param.needRotate) {
-			entity.rotation = Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg;
-		}
 	}
 }

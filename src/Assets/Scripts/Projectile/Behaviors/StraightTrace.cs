@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// flies along startVec, its speed growing by acceleratedSpeed a frame
+// flies along startVec, its speed growing by acceleratedSpeed a frame; needRotate turns it along startVec once
 public class StraightTrace : EntityBehavior
 {
 	public Vector3 startVec;
@@ -12,6 +12,9 @@ public class StraightTrace : EntityBehavior
 	public override void start ()
 	{
 		speed = startVec.magnitude;
+		if (needRotate) {
+			entity.rotation = Mathf.Atan2 (startVec.y, startVec.x) * Mathf.Rad2Deg + rotateOffset;
+		}
 	}
 
 	public override void update (float dt)
@@ -20,8 +23,5 @@ public class StraightTrace : EntityBehavior
 		entity.xVel = dir.x * speed;
 		entity.yVel = dir.y * speed;
 		speed += acceleratedSpeed;
-		if (needRotate) {
-			entity.rotation = Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg + rotateOffset;
-		}
 	}
 }
