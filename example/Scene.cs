@@ -283,6 +283,10 @@ public class Scene
 			return Enum.Parse (type, text);
 		}
 		if (typeof(Entity).IsAssignableFrom (type)) {
+			// a named object (owner=mage), else none
+			return current.named.ContainsKey (text) ? current.named [text] : null;
+		}
+		if (text == "null") {
 			return null;
 		}
 		if (type == typeof(Vector3)) {
@@ -340,6 +344,10 @@ public class Scene
 			var texts = Enumerable.Range (0, ui.transform.childCount).Select (i => ui.transform.GetChild (i).GetComponent<tk2dTextMesh> ())
 				.Where (text => text != null).Select (text => " " + text.name + "=\"" + text.text + "\"");
 			Report (ui, ui.GetType ().Name + " x=" + Round (ui.transform.localPosition.x) + " y=" + Round (ui.transform.localPosition.y) + string.Concat (texts));
+		}
+		// the laser warning markers: where they are, or hidden
+		foreach (var marker in named.Values.OfType<PreLaser> ()) {
+			Report (marker, "PreLaser" + (marker.gameObject.activeSelf ? " x=" + Round (marker.transform.position.x) + " y=" + Round (marker.transform.position.y) : " hidden"));
 		}
 	}
 

@@ -27,7 +27,8 @@ public class TimemachineMng
 				continue;
 			}
 			machine.time -= dt;
-			if (machine.time <= 0) {
+			// within float rounding of a whole number of frames
+			if (machine.time <= 0.0001f) {
 				list.Remove (machine);
 				machine.callback ();
 			}

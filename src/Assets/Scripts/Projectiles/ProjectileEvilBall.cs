@@ -12,7 +12,6 @@ public class ProjectileEvilBall : SimpleProjectile
 		config.singleSpriteName = "evilball";
 		config.damageValue = 1f;
 		config.duration = 2f;
-		config.mapBorderDie = false;
 		config.testEntityType = new TestEntityType[1];
 		aniFrame = 1;
 	}

@@ -49,7 +49,6 @@ public abstract class SimpleProjectile : Entity
 		gravity = config.gravity;
 		isTestTile = config.testWall;
 		isStopByCollider = true;
-		damage = Mathf.CeilToInt (config.damageValue);
 		scaleX = config.isIgnoreOwnerScaleX ? 1 : config.dirX;
 		if (config.testEntityType == null) {
 			config.testEntityType = new[]{ TestEntityType.ENEMY, TestEntityType.GEAR };
@@ -80,6 +79,8 @@ public abstract class SimpleProjectile : Entity
 			y = from.y + offset.y;
 		}
 		emitPos = new Vector3 (x, y);
+		// the emitter may have changed config.damageValue since reset
+		damage = Mathf.CeilToInt (config.damageValue);
 		isShooting = true;
 		applyTransform ();
 		Game.log ("emit " + name + " at " + x + "," + y);
@@ -119,7 +120,8 @@ public abstract class SimpleProjectile : Entity
 		if (!alive || !isStarted) {
 			return;
 		}
-		if (config.isFollowParentLive && owner != null && !owner.alive) {
+		// (a dead owner may be destroyed already, and a destroyed object equals null)
+		if (config.isFollowParentLive && (object)owner != null && !owner.alive) {
 			die ();
 			return;
 		}

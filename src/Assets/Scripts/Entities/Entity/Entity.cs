@@ -200,11 +200,14 @@ public class Entity : MovieClip
 		yVel += gravityDir.y * gravity;
 		yVelSrc = yVel;
 		var moved = moveAxis (0, xVel) + moveAxis (1, yVel);
-		if (gravity != 0 && isTestTile) {
-			airborne = !isBlocked (shifted (gravityDir));
+		// it lands in onBlocked (so a landing flush on the floor still raises onCollideDown a frame later)
+		if (gravity != 0 && isTestTile && !isBlocked (shifted (gravityDir))) {
+			airborne = true;
 		}
 		if (isTestTile && moved.x * moveDir.x + moved.y * moveDir.y >= 0 && (xVel * moveDir.x + yVel * moveDir.y > 0) && isBlocked (shifted (moveDir * 0.5f))) {
+			// a wall ahead, not a ledge
 			fire (onWall);
+			return;
 		}
 		var walked = moved - gravityDir * Vector3.Dot (moved, gravityDir);
 		if (walked.sqrMagnitude > 0 && !airborne && gravity != 0 && isTestTile && !isSolidAt (ledgeProbe (walked.normalized))) {
@@ -308,9 +311,15 @@ public class Entity : MovieClip
 		}
 	}
 
+	// the body at x, y moved by delta; a tilt of the sprite alone (a pose) does not turn the body
 	protected Bounds shifted (Vector3 delta)
 	{
+		var pose = selfCollider.transform.localRotation;
+		if (selfCollider.transform != transform) {
+			selfCollider.transform.localRotation = Quaternion.identity;
+		}
 		Bounds b = selfCollider.bounds;
+		selfCollider.transform.localRotation = pose;
 		Vector3 offset = new Vector3 (x, y) - transform.position;
 		return new Bounds (b.center + offset + delta, b.size);
 	}
@@ -340,10 +349,11 @@ public class Entity : MovieClip
 		return false;
 	}
 
+	// a solid tile or gear tile at a point; past the map's border is solid too (a wall, not a ledge)
 	protected virtual bool isSolidAt (Vector3 point)
 	{
 		var map = Game.Instance.map;
-		return map.isSolid (Mathf.FloorToInt (point.x / map.tileW), Mathf.FloorToInt (point.y / map.tileH))
+		return isOutOfMap (new Bounds (point, Vector3.zero)) || map.isSolid (Mathf.FloorToInt (point.x / map.tileW), Mathf.FloorToInt (point.y / map.tileH))
 		|| isTestGearTile && SimpleGear.isGearTileAt (this, new Bounds (point, Vector3.zero));
 	}
 
@@ -425,8 +435,11 @@ public class Entity : MovieClip
 	public virtual void applyTransform ()
 	{
 		transform.position = new Vector3 (x, y, transform.position.z);
-		transform.localScale = new Vector3 (scaleX, scaleY, 1);
+		// a negative scaleY turns the sprite over, not the body on its floor
+		transform.localScale = new Vector3 (scaleX, Mathf.Abs (scaleY), 1);
 		transform.localEulerAngles = new Vector3 (0, 0, rotation);
+		var spriteScale = currentSprite.scale;
+		currentSprite.scale = new Vector3 (spriteScale.x, Mathf.Abs (spriteScale.y) * Mathf.Sign (scaleY), spriteScale.z);
 		var color = currentSprite.color;
 		color.a = alpha;
 		currentSprite.color = color;
@@ -491,6 +504,8 @@ public class Entity : MovieClip
 			return;
 		}
 		alive = false;
+		// it stops walking (and still falls) while its death plays
+		xVel = 0;
 		var pos = getDiePosition ();
 		Game.log (name + " die at " + pos.x + "," + pos.y);
 		int zone = getDieZone ();

@@ -45,6 +45,13 @@ public class Enemy : Entity
 		applyTransform ();
 	}
 
+	public override void onEnterFrame (float dt)
+	{
+		// one hit sound a frame
+		hasHitSound = false;
+		base.onEnterFrame (dt);
+	}
+
 	protected override void testRanges ()
 	{
 		testEnemyWatchRange ();
@@ -93,7 +100,10 @@ public class Enemy : Entity
 	public void LetItGo ()
 	{
 		alive = false;
-		finishDie ();
+		if (isStarted) {
+			isStarted = false;
+			Game.Instance.removeEntity (this);
+		}
 	}
 
 	protected override void onHitFeedback ()
