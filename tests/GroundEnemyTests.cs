@@ -143,15 +143,15 @@ public class GroundEnemyTests : SceneTest
 	[Fact]
 	public void CrawlersReverseAtLedgesAndWallsOnFloorAndCeilingAndKeepTheFloorWithoutParams ()
 	{
-		// a 4-tile block x 80..144 (y 32..48) and a wall at x 224..240
-		Play ("map\n................\n.....####.......\n..............#.\n################\n\nplayer 24 16\n"
-		+ "spawn EnemyCrawler 88 48 name=top params=0,-1,1,0,1,0\nspawn EnemyCrawler 104 32 name=under params=0,1,1,0,1,180\n"
+		// a 4-tile block x 80..144 (y 32..48), a wall right under its left end and one at x 224..240
+		Play ("map\n................\n.....####.......\n....#.........#.\n################\n\nplayer 24 16\n"
+		+ "spawn EnemyCrawler 88 48 name=top params=0,-1,1,0,1,0\nspawn EnemyCrawler 104 32 name=under params=0,1,-1,0,1,180\n"
 		+ "spawn EnemyCrawler 184 16 name=plain\nrun 100");
 		var top = Get<EnemyCrawler> ("top");
 		var under = Get<EnemyCrawler> ("under");
 		var plain = Get<EnemyCrawler> ("plain");
 		Assert.Equal (new[]{ 133f, 48f, -1f, -1f }, new[]{ top.x, top.y, top.moveDir.x, top.scaleY });
-		Assert.Equal (new[]{ 117.5f, 32f, -1f }, new[]{ under.x, under.y, under.moveDir.x });
+		Assert.Equal (new[]{ 121.5f, 32f, 1f }, new[]{ under.x, under.y, under.moveDir.x });
 		Assert.Equal (new[]{ 198f, 16f, -1f }, new[]{ plain.x, plain.y, plain.moveDir.x });
 	}
 }
