@@ -151,9 +151,9 @@ public class Scene
 			var field = FindField (type, option.Key);
 			if (typeof(BoxCollider).IsAssignableFrom (field.FieldType)) {
 				var size = option.Value.Split ('x');
-				var box = (BoxCollider)AddPart (go, option.Key, typeof(BoxCollider));
+				// the prefab's own box (the body) keeps its place; another is a part centred on the object
+				var box = (BoxCollider)field.GetValue (component) ?? (BoxCollider)AddPart (go, option.Key, typeof(BoxCollider));
 				box.size = new Vector3 (Float (size [0]), Float (size [1]), 1);
-				box.center = new Vector3 (0, Float (size [1]) / 2);
 				field.SetValue (component, box);
 			} else if (field.FieldType.IsGenericType && typeof(IList).IsAssignableFrom (field.FieldType)) {
 				// a list of parts: that many plain child objects

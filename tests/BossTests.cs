@@ -14,9 +14,10 @@ public class BossTests : SceneTest
 
 	private void Start (int playerX, int bossX, string then)
 	{
-		Play (Room + "player " + playerX + " 32\nspawn BossEvilCommander " + bossX + " 32 name=boss watchCollider=320x32 canAttackCollider=64x32"
-		+ " hackCollider=96x32 maxHealth=20\n" + then);
+		Play (Room + "player " + playerX + " 32\nspawn BossEvilCommander " + bossX + " 48 name=boss watchCollider=320x32 canAttackCollider=64x32"
+		+ " hackCollider=96x32 maxHealth=20 selfCollider=16x32\n");
 		boss = Get<BossEvilCommander> ("boss");
+		Play (then);
 	}
 
 	// the boss picks this attack as it wakes, facing the player
@@ -87,13 +88,15 @@ public class BossTests : SceneTest
 		Assert.Equal (23, boss.state);
 		var javelins = All<ProjectileEvilJavelin> ();
 		Assert.Equal (5, javelins.Length);
-		Assert.All (javelins, j => Assert.Equal (new Vector2 (248, 128), new Vector2 (j.x, j.y)));
+		Assert.All (javelins, j => Assert.Equal (new Vector2 (248, 144), new Vector2 (j.x, j.y)));
 		Play ("run 1");
 		Assert.Equal (4, javelins.Count (j => j.x == 248));
 		Play ("run 3");
 		Assert.Equal (new[]{ 1f, 0f }, fires.Take (2).Select (f => f.alpha));
 		Play ("run 9");
 		Assert.Equal (1f, fires [1].alpha);
+		Play ("run 22");
+		Assert.Equal (8, Game.Instance.player.health); // the fire under the player, once the hack's safe second is over
 		RunUntil (() => boss.state == 340);
 		Assert.Empty (All<ProjectileEvilJavelin> ());
 		Assert.Equal (7, Game.Instance.player.health);
@@ -113,7 +116,7 @@ public class BossTests : SceneTest
 		Attack (31);
 		Play ("run 14");
 		var light = All<ProjectileEvilLight> ().Single ();
-		Assert.Equal (new Vector2 (276, 64), new Vector2 (light.x, light.y));
+		Assert.Equal (new Vector2 (276, 80), new Vector2 (light.x, light.y));
 		RunUntil (() => boss.state == 33 && boss.alpha == 0);
 		RunUntil (() => !light.alive);
 		Assert.Equal (34, boss.state);

@@ -26,22 +26,22 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void FatBirdFloatsUpThenDivesThroughThePlayerInItsDashPose ()
 	{
-		Play (Floor + "player 200 16\nspawn EnemyFatBird 104 16 name=bird watchCollider=240x64\nrun 90");
+		Play (Floor + "player 200 24\nspawn EnemyFatBird 104 24 name=bird watchCollider=240x64\nrun 90");
 		var bird = Get<EnemyFatBird> ("bird");
-		Assert.Equal (new Vector2 (104, 46), new Vector2 (bird.x, bird.y));
+		Assert.Equal (new Vector2 (104, 54), new Vector2 (bird.x, bird.y));
 		var states = States (bird, 66);
 		Assert.Equal (1, states [0]);
 		Assert.Equal (2, states [33]);
 		Assert.Equal (1, states [65]);
 		// 80 px past the player along the dive
 		Assert.Equal (276.36f, bird.x, 1);
-		Assert.Equal (-7.86f, bird.y, 1);
+		Assert.Equal (0.14f, bird.y, 1);
 	}
 
 	[Fact]
 	public void GrimaceBouncesOffWallsHomesOnThePlayerAndIsHarmlessAsAPhantom ()
 	{
-		Play (Room + "player 24 16\nspawn EnemyGrimace 104 48 name=drifter\nspawn EnemyGrimace 72 16 name=hunter watchCollider=120x32\nrun 1");
+		Play (Room + "player 24 24\nspawn EnemyGrimace 104 56 name=drifter\nspawn EnemyGrimace 72 24 name=hunter watchCollider=120x32\nrun 1");
 		var drifter = Get<EnemyGrimace> ("drifter");
 		Assert.Equal (0.7071f, Mathf.Abs (drifter.xVel), 3);
 		Assert.Equal (0.7071f, Mathf.Abs (drifter.yVel), 3);
@@ -61,7 +61,7 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void GyroChasesThenPunchesWithTwoHandsThatComeBack ()
 	{
-		Play (Floor + "player 200 16\nspawn EnemyGyro 40 16 name=gyro watchCollider=320x48 canAttackCollider=48x32\nrun 2");
+		Play (Floor + "player 200 24\nspawn EnemyGyro 40 24 name=gyro watchCollider=320x48 canAttackCollider=48x32\nrun 2");
 		var gyro = Get<EnemyGyro> ("gyro");
 		Play ("run 10");
 		Assert.Equal (64f, gyro.x);
@@ -70,7 +70,7 @@ public class FlyingAndHazardTests : SceneTest
 		Assert.True (states.IndexOf (2) < states.IndexOf (4));
 		Assert.Equal (1, states [states.LastIndexOf (4) + 1]);
 		var trace = string.Join ("\n", lines);
-		foreach (var seen in new[]{ "emit ProjectileGyroHand at 160,16", "x=144 y=16", "x=196 y=16", "ProjectileGyroHand die at 180,16" }) {
+		foreach (var seen in new[]{ "emit ProjectileGyroHand at 160,24", "x=144 y=24", "x=196 y=24", "ProjectileGyroHand die at 180,24" }) {
 			Assert.Contains (seen, trace);
 		}
 	}
@@ -78,7 +78,7 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void StatueShuttlesFreezesOnAHitAndOnlyTheHammerHurtsIt ()
 	{
-		Play (Floor + "player 300 16\nspawn EnemyStatue 24 32 name=statue params=1,4,1,0,0,0\nrun 66");
+		Play (Floor + "player 300 24\nspawn EnemyStatue 24 40 name=statue params=1,4,1,0,0,0\nrun 66");
 		var statue = Get<EnemyStatue> ("statue");
 		Assert.Equal (88f, statue.x);
 		Play ("call statue takeHit 3\nrun 119");
@@ -93,20 +93,20 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void SpiderDropsAndClimbsOnItsThreadPausesWithTheGameAndDiesWhereItsBodyIs ()
 	{
-		Play (Floor + "player 300 16\nspawn EnemySpider 200 48 name=spider params=1,3\nrun 90");
+		Play (Floor + "player 300 24\nspawn EnemySpider 200 56 name=spider params=1,3\nrun 90");
 		var spider = Get<EnemySpider> ("spider");
 		Assert.Equal (-52f, spider.currentSprite.transform.localPosition.y);
 		Assert.Equal (3f, spider.line.scale.y);
 		Play ("call Game.Instance set_Paused True\nrun 30\ncall Game.Instance set_Paused False\nrun 45");
 		Assert.Equal (-28f, spider.currentSprite.transform.localPosition.y);
 		Play ("run 45\ncall spider die");
-		Assert.Contains ("f=210 spider die at 200,44", lines);
+		Assert.Contains ("f=210 spider die at 200,52", lines);
 	}
 
 	[Fact]
 	public void GhostFacesThePlayerFadesInWhileGlidingAndVanishesOnSpread ()
 	{
-		Play (Floor + "player 24 16\nspawn EnemyBossGhost 200 32 name=ghost\nrun 1");
+		Play (Floor + "player 24 24\nspawn EnemyBossGhost 200 40 name=ghost\nrun 1");
 		var ghost = Get<EnemyBossGhost> ("ghost");
 		Assert.True (ghost.scaleX < 0);
 		int arrived = 0;
@@ -124,7 +124,7 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void FireSkullStoneSlidesToAStopAndTurnsAtALedge ()
 	{
-		Play ("map\n..........\n.....###..\n##########\n\nspawn EnemyBossFireSkullStone 24 16 name=stone\nspawn EnemyBossFireSkullStone 104 32 name=ledge\nrun 1");
+		Play ("map\n..........\n.....###..\n##########\n\nspawn EnemyBossFireSkullStone 24 24 name=stone\nspawn EnemyBossFireSkullStone 104 40 name=ledge\nrun 1");
 		var stone = Get<EnemyBossFireSkullStone> ("stone");
 		var ledge = Get<EnemyBossFireSkullStone> ("ledge");
 		stone.xVel = 3;

@@ -62,7 +62,7 @@ public class GearTests : SceneTest
 	[Fact]
 	public void MobilePlatformHidesItsTrackAndItsSpikesHurtThePlayerOnceASecond ()
 	{
-		Play (Floor + "player 152 16\nspawn GearMobilePlatform 136 32 name=spiky params=1,2,1,0,0,0 spikeCollider=16x4 decorTrack=parts\nrun 125");
+		Play (Floor + "player 136 48\nspawn GearMobilePlatform 136 32 name=spiky params=1,2,1,0,0,0 spikeCollider=16x16 decorTrack=parts\nrun 125");
 		var spiky = Get<GearMobilePlatform> ("spiky");
 		Assert.False (spiky.decorTrack.gameObject.activeSelf);
 		Assert.NotEqual (136, spiky.x);
@@ -74,11 +74,11 @@ public class GearTests : SceneTest
 	{
 		Play (Tall + "player 300 16\nspawn GearDynamicPlatform 40 32 name=across params=1,4,1,0,0,0 decorTrack=parts\n"
 		+ "spawn GearDynamicPlatform 200 32 name=up params=0,0,0,1,3,1 decorTrack=parts\nrun 1");
-		Assert.Equal (new[] { "GearDynamicPlatform 3@40,32", "GearDynamicPlatform 4@56,32", "GearDynamicPlatform 4@72,32",
-			"GearDynamicPlatform 4@88,32", "GearDynamicPlatform 6@104,32"
+		Assert.Equal (new[] { "GearDynamicPlatform 3@40,40", "GearDynamicPlatform 4@56,40", "GearDynamicPlatform 4@72,40",
+			"GearDynamicPlatform 4@88,40", "GearDynamicPlatform 6@104,40"
 		}, Pieces (Get<GearDynamicPlatform> ("across").decorTrack.transform));
-		Assert.Equal (new[] { "GearDynamicPlatform 2@200,32", "GearDynamicPlatform 5@200,48", "GearDynamicPlatform 5@200,64",
-			"GearDynamicPlatform 1@200,80"
+		Assert.Equal (new[] { "GearDynamicPlatform 2@200,40", "GearDynamicPlatform 5@200,56", "GearDynamicPlatform 5@200,72",
+			"GearDynamicPlatform 1@200,88"
 		}, Pieces (Get<GearDynamicPlatform> ("up").decorTrack.transform));
 	}
 
@@ -92,7 +92,7 @@ public class GearTests : SceneTest
 		Assert.Equal (12, GearSpring.curSpringJumpSpeed);
 		Assert.Equal (EntityState.State1, spring.state);
 		Play ("run 11");
-		Assert.Equal (28 + 66, player.y);
+		Assert.Equal (36 + 66, player.y);
 		Assert.Equal (EntityState.State1, spring.state);
 		Play ("run 2");
 		Assert.Equal (EntityState.Normal, spring.state);
@@ -105,7 +105,7 @@ public class GearTests : SceneTest
 	{
 		Play (Tall + "player 104 48\nspawn BalloonZoom 104 16 name=zone params=105,dash\nrun 30");
 		Assert.Equal (1, Count ("tip balloon TipBalloon 105 at 104,48"));
-		Assert.Equal (32, Get<Player> ("player").y);
+		Assert.Equal (40, Get<Player> ("player").y);
 		var balloon = Game.Instance.entities.Single (e => e.name == "TipBalloon");
 		Assert.Equal (48 + 24, balloon.y);
 	}
@@ -141,7 +141,7 @@ public class GearTests : SceneTest
 		player.x = 200;
 		player.y = lift.y + 16;
 		Play ("run 5");
-		Assert.Equal (52, lift.y);
+		Assert.Equal (60, lift.y);
 		Assert.Equal (lift.y + 16, player.y);
 	}
 

@@ -47,7 +47,7 @@ public class GroundEnemyTests : SceneTest
 	{
 		Play ("map\n..........\n##########\n#........#\n##########\n\nplayer 72 48\nspawn EnemyFish 40 16 name=fish\nrun 30");
 		var fish = Get<EnemyFish> ("fish");
-		Assert.Equal (new[]{ -1f, 37f, 16f }, new[]{ fish.scaleX, fish.x, fish.y });
+		Assert.Equal (new[]{ -1f, 37f, 24f }, new[]{ fish.scaleX, fish.x, fish.y });
 		Play ("run 120");
 		Assert.Equal (new[]{ 1f, 116f }, new[]{ fish.scaleX, fish.x });
 	}
@@ -104,9 +104,9 @@ public class GroundEnemyTests : SceneTest
 	{
 		Play (Floor + "player 56 16\nspawn EnemyUnicorn 88 16 name=unicorn canAttackCollider=96x32\nrun 1");
 		var unicorn = Get<EnemyUnicorn> ("unicorn");
-		Assert.Equal (new[]{ 2f, -1f, 22f }, new[]{ unicorn.state, unicorn.scaleX, unicorn.y });
+		Assert.Equal (new[]{ 2f, -1f, 30f }, new[]{ unicorn.state, unicorn.scaleX, unicorn.y });
 		Play ("run 20");
-		Assert.Equal (new[]{ 2f, 67f, 16f }, new[]{ unicorn.state, unicorn.x, unicorn.y });
+		Assert.Equal (new[]{ 2f, 67f, 24f }, new[]{ unicorn.state, unicorn.x, unicorn.y });
 	}
 
 	[Fact]
@@ -137,21 +137,21 @@ public class GroundEnemyTests : SceneTest
 		}
 		Assert.Equal (new[]{ 0f, 90f, 180f, 270f, 0f }, turns);
 		Assert.Equal (Vector3.down, worm.gravityDir);
-		Assert.Equal (48, worm.y);
+		Assert.Equal (56, worm.y);
 	}
 
 	[Fact]
 	public void CrawlersReverseAtLedgesAndWallsOnFloorAndCeilingAndKeepTheFloorWithoutParams ()
 	{
-		// a 4-tile block x 80..144 (y 32..48), a wall right under its left end and one at x 224..240
+		// a 4-tile block x 80..144 (y 32..48), walls on the floor at x 64..80 (up to the block's left end) and 224..240
 		Play ("map\n................\n.....####.......\n....#.........#.\n################\n\nplayer 24 16\n"
-		+ "spawn EnemyCrawler 88 48 name=top params=0,-1,1,0,1,0\nspawn EnemyCrawler 104 32 name=under params=0,1,-1,0,1,180\n"
+		+ "spawn EnemyCrawler 88 48 name=top params=0,-1,1,0,1,0\nspawn EnemyCrawler 104 16 name=under params=0,1,-1,0,1,180\n"
 		+ "spawn EnemyCrawler 184 16 name=plain\nrun 100");
 		var top = Get<EnemyCrawler> ("top");
 		var under = Get<EnemyCrawler> ("under");
 		var plain = Get<EnemyCrawler> ("plain");
-		Assert.Equal (new[]{ 133f, 48f, -1f, -1f }, new[]{ top.x, top.y, top.moveDir.x, top.scaleY });
-		Assert.Equal (new[]{ 121.5f, 32f, 1f }, new[]{ under.x, under.y, under.moveDir.x });
-		Assert.Equal (new[]{ 198f, 16f, -1f }, new[]{ plain.x, plain.y, plain.moveDir.x });
+		Assert.Equal (new[]{ 133f, 56f, -1f, -1f }, new[]{ top.x, top.y, top.moveDir.x, top.scaleY });
+		Assert.Equal (new[]{ 122f, 24f, 1f }, new[]{ under.x, under.y, under.moveDir.x });
+		Assert.Equal (new[]{ 198f, 24f, -1f }, new[]{ plain.x, plain.y, plain.moveDir.x });
 	}
 }

@@ -38,7 +38,7 @@ public class ProjectileEvilJavelin : SimpleProjectile
 			}
 			thrown = true;
 			var player = Game.Instance.player;
-			Vector3 aim = new Vector3 (player.x - x, player.y + 8 - y).normalized * throwSpeed;
+			Vector3 aim = new Vector3 (player.x - x, player.y - y).normalized * throwSpeed;
 			xVel = aim.x;
 			yVel = aim.y;
 		}

@@ -73,10 +73,8 @@ public abstract class SimpleProjectile : Entity
 			if (enemy != null) {
 				offset += enemy.shootPointOffset;
 			}
-			// from the middle of the owner's body (an entity's x,y is its feet)
-			Vector3 from = owner.selfCollider.bounds.center;
-			x = from.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
-			y = from.y + offset.y;
+			x = owner.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
+			y = owner.y + offset.y;
 		}
 		emitPos = new Vector3 (x, y);
 		// the emitter may have changed config.damageValue since reset

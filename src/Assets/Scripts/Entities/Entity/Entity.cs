@@ -84,7 +84,7 @@ public class Entity : MovieClip
 			currentSprite = spriteObject.AddComponent<tk2dSprite> ();
 			currentAnimation = spriteObject.AddComponent<tk2dSpriteAnimator> ();
 			selfCollider = spriteObject.AddComponent<BoxCollider> ();
-			selfCollider.center = new Vector3 (0, 8);
+			selfCollider.center = Vector3.zero;
 			selfCollider.size = new Vector3 (16, 16, 1);
 		}
 		buffContainer = new BuffContainer (this);
@@ -116,7 +116,7 @@ public class Entity : MovieClip
 	public virtual void resetInitPosition (int tileX, int tileY)
 	{
 		x = tileX * Game.Instance.map.tileW + Game.Instance.map.tileW / 2;
-		y = tileY * Game.Instance.map.tileH;
+		y = tileY * Game.Instance.map.tileH + Game.Instance.map.tileH / 2;
 		applyTransform ();
 	}
 
@@ -435,11 +435,8 @@ public class Entity : MovieClip
 	public virtual void applyTransform ()
 	{
 		transform.position = new Vector3 (x, y, transform.position.z);
-		// a negative scaleY turns the sprite over, not the body on its floor
-		transform.localScale = new Vector3 (scaleX, Mathf.Abs (scaleY), 1);
+		transform.localScale = new Vector3 (scaleX, scaleY, 1);
 		transform.localEulerAngles = new Vector3 (0, 0, rotation);
-		var spriteScale = currentSprite.scale;
-		currentSprite.scale = new Vector3 (spriteScale.x, Mathf.Abs (spriteScale.y) * Mathf.Sign (scaleY), spriteScale.z);
 		var color = currentSprite.color;
 		color.a = alpha;
 		currentSprite.color = color;
