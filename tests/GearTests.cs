@@ -104,10 +104,10 @@ public class GearTests : SceneTest
 	public void BalloonZoomReleasesOneRisingTipBalloon ()
 	{
 		Play (Tall + "player 104 48\nspawn BalloonZoom 104 16 name=zone params=105,dash\nrun 30");
-		Assert.Equal (1, Count ("tip balloon TipBalloon 105 at 104,48"));
+		Assert.Equal (1, Count ("tip balloon TipBalloon 105 at 104,56"));
 		Assert.Equal (40, Get<Player> ("player").y);
 		var balloon = Game.Instance.entities.Single (e => e.name == "TipBalloon");
-		Assert.Equal (48 + 24, balloon.y);
+		Assert.Equal (56 + 24, balloon.y);
 	}
 
 	[Fact]

@@ -36,7 +36,7 @@ public class FxManager
 		balloon.singleSpriteName = "TipBalloon " + (goodId >= 0 ? goodId.ToString () : tipType);
 		balloon.isTestGearTile = false;
 		balloon.x = Game.Instance.player.x;
-		balloon.y = Game.Instance.player.selfCollider.bounds.max.y;
+		balloon.y = Game.Instance.player.selfCollider.bounds.max.y + Game.Instance.map.tileH / 2;
 		balloon.reset ();
 		Game.Instance.addEntity (balloon);
 		Game.log ("tip balloon " + balloon.singleSpriteName + " at " + balloon.x + "," + balloon.y);
