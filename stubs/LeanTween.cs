@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeInOutQuint, easeInOutExpo, easeOutBack, easeOutQuad, easeOutCubic, easeInSine }
+public enum LeanTweenType { linear, easeInOutQuint, easeInOutExpo, easeOutBack, easeOutQuad, easeOutCubic, easeInSine }
 
 public class LTDescr
 {

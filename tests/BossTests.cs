@@ -40,7 +40,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void SleepsTwoSecondsThenDashesAtAFarPlayerOrAttacksANearOne ()
+	public void SleepsTwoSecondsThenDashesInvisiblyAtAFarPlayerOrAttacksANearOne ()
 	{
 		Start (216, 360, "set player inControl=false\nrun 119");
 		Assert.Equal (1, boss.state);
@@ -48,10 +48,19 @@ public class BossTests : SceneTest
 		Assert.Equal (0, boss.state);
 		Play ("set player inControl=true\nrun 1");
 		Assert.Equal (41, boss.state);
+		Assert.False (boss.takeHit (1));
 		Play ("run 15");
 		Assert.Equal (42, boss.state);
 		Assert.Equal (0f, boss.alpha);
 		Assert.Equal (335f, boss.x);
+		RunUntil (() => boss.state == 43);
+		Assert.False (boss.takeHit (1));
+		Assert.True (Entity.overlaps (boss.selfCollider.bounds, Game.Instance.player.selfCollider.bounds));
+		Play ("run 10");
+		Assert.Equal (10, Game.Instance.player.health);
+		Play ("run 1");
+		Assert.Equal (9, Game.Instance.player.health);
+		Assert.Equal (20, boss.health);
 		scene = new Scene ();
 		Start (200, 248, "run 121");
 		RunUntil (() => boss.state != 0);
@@ -123,27 +132,11 @@ public class BossTests : SceneTest
 		Assert.Equal (6, All<ProjectileEvilBall> ().Length);
 		Play ("run 1");
 		Assert.Equal (9, Game.Instance.player.health);
-		Play ("run 119");
+		Play ("run 118");
 		Assert.NotEqual (340, boss.state);
 		Play ("run 1");
 		Assert.Empty (All<ProjectileEvilBall> ());
 		Assert.Equal (340, boss.state);
-	}
-
-	[Fact]
-	public void InvisibleBossTakesNoHitsAndHurtsByContactOnlyFromFlashOut ()
-	{
-		Start (216, 360, "run 122");
-		Assert.Equal (41, boss.state);
-		Assert.False (boss.takeHit (1));
-		RunUntil (() => boss.state == 43);
-		Assert.False (boss.takeHit (1));
-		Assert.True (Entity.overlaps (boss.selfCollider.bounds, Game.Instance.player.selfCollider.bounds));
-		Play ("run 10");
-		Assert.Equal (10, Game.Instance.player.health);
-		Play ("run 1");
-		Assert.Equal (9, Game.Instance.player.health);
-		Assert.Equal (20, boss.health);
 	}
 
 	[Fact]

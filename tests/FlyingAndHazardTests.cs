@@ -61,10 +61,10 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void GyroChasesThenPunchesWithTwoHandsThatComeBack ()
 	{
-		Play (Floor + "player 200 24\nspawn EnemyGyro 40 24 name=gyro watchCollider=320x48 canAttackCollider=48x32\nrun 2");
+		Play (Floor + "player 200 24\nspawn EnemyGyro 40 24 name=gyro watchCollider=320x48 canAttackCollider=48x32\nrun 12");
 		var gyro = Get<EnemyGyro> ("gyro");
-		Play ("run 10");
-		Assert.Equal (64f, gyro.x);
+		// from its start 4 px left of and above the tile's centre, 2 px/frame toward the player
+		Assert.Equal (new Vector2 (60, 24), new Vector2 (gyro.x, gyro.y));
 		var states = States (gyro, 110);
 		Assert.Equal (170f, gyro.x);
 		Assert.True (states.IndexOf (2) < states.IndexOf (4));
@@ -76,18 +76,15 @@ public class FlyingAndHazardTests : SceneTest
 	}
 
 	[Fact]
-	public void StatueShuttlesFreezesOnAHitAndOnlyTheHammerHurtsIt ()
+	public void StatueShuttlesAndAHitFreezesItForTwoSecondsWithoutHurtingIt ()
 	{
 		Play (Floor + "player 300 24\nspawn EnemyStatue 24 40 name=statue params=1,4,1,0,0,0\nrun 66");
 		var statue = Get<EnemyStatue> ("statue");
 		Assert.Equal (88f, statue.x);
 		Play ("call statue takeHit 3\nrun 119");
-		Assert.Equal (new Vector2 (88, 2), new Vector2 (statue.x, statue.state));
-		Assert.Equal (3, statue.health);
+		Assert.Equal (new Vector3 (88, 2, 3), new Vector3 (statue.x, statue.state, statue.health));
 		Play ("call statue takeHit 3\nrun 2");
 		Assert.Equal (new Vector2 (87, 1), new Vector2 (statue.x, statue.state));
-		Play ("emit ProjectilePlayerHammerRect x=87 y=40\nrun 1");
-		Assert.Equal (2, statue.health);
 	}
 
 	[Fact]
@@ -100,7 +97,7 @@ public class FlyingAndHazardTests : SceneTest
 		Play ("call Game.Instance set_Paused True\nrun 30\ncall Game.Instance set_Paused False\nrun 45");
 		Assert.Equal (-28f, spider.currentSprite.transform.localPosition.y);
 		Play ("run 45\ncall spider die");
-		Assert.Contains ("f=210 spider die at 200,52", lines);
+		Assert.Contains ("f=210 spider die at 200,60", lines);
 	}
 
 	[Fact]

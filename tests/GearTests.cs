@@ -65,7 +65,7 @@ public class GearTests : SceneTest
 		Play (Floor + "player 136 48\nspawn GearMobilePlatform 136 32 name=spiky params=1,2,1,0,0,0 spikeCollider=16x16 decorTrack=parts\nrun 125");
 		var spiky = Get<GearMobilePlatform> ("spiky");
 		Assert.False (spiky.decorTrack.gameObject.activeSelf);
-		Assert.NotEqual (136, spiky.x);
+		Assert.Equal (139, spiky.x);
 		Assert.Equal (3, Count ("player hit 1"));
 	}
 
@@ -101,13 +101,15 @@ public class GearTests : SceneTest
 	}
 
 	[Fact]
-	public void BalloonZoomReleasesOneRisingTipBalloon ()
+	public void BalloonZoomReleasesOneRisingTipBalloonThenNoneForTenSeconds ()
 	{
-		Play (Tall + "player 104 48\nspawn BalloonZoom 104 16 name=zone params=105,dash\nrun 30");
-		Assert.Equal (1, Count ("tip balloon TipBalloon 105 at 104,56"));
+		Play (Tall + "player 104 48\nspawn BalloonZoom 104 16 name=zone params=105,dash\nrun 20");
 		Assert.Equal (40, Get<Player> ("player").y);
-		var balloon = Game.Instance.entities.Single (e => e.name == "TipBalloon");
-		Assert.Equal (56 + 24, balloon.y);
+		Assert.Equal (56 + 14, Game.Instance.entities.Single (e => e.name == "TipBalloon").y);
+		foreach (var wait in new[]{ 560, 20 }) {
+			Play ("call player resetInitPosition 2 1\nrun " + wait + "\ncall player resetInitPosition 6 3\nrun 10");
+		}
+		Assert.Equal (new[]{ "f=6 tip balloon TipBalloon 105 at 104,56", "f=616 tip balloon TipBalloon 105 at 104,56" }, lines.Where (line => line.Contains ("tip balloon")));
 	}
 
 	[Fact]
@@ -165,15 +167,5 @@ public class GearTests : SceneTest
 		player.yVel = 7;
 		Play ("run 10");
 		Assert.Equal (new Dictionary<string, int> { { "pad in", 1 }, { "pad top", 1 }, { "side in", 1 }, { "roof in", 1 }, { "roof bottom", 1 } }, counts);
-	}
-
-	[Fact]
-	public void BalloonZoomWaitsTenSecondsBeforeTheNextBalloon ()
-	{
-		Play (Tall + "player 104 48\nspawn BalloonZoom 104 16 name=zone params=105,dash\nrun 20");
-		foreach (var wait in new[]{ 560, 20 }) {
-			Play ("call player resetInitPosition 2 1\nrun " + wait + "\ncall player resetInitPosition 6 3\nrun 10");
-		}
-		Assert.Equal (new[]{ "f=6 tip", "f=616 tip" }, lines.Where (line => line.Contains ("tip balloon")).Select (line => line.Substring (0, line.IndexOf ("balloon") - 1)));
 	}
 }

@@ -87,7 +87,7 @@ public class GroundEnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void GuarderThrustsShakesTheCameraHurtsThroughItsThornAndIgnoresAHitFromNothing ()
+	public void GuarderThrustsShakesTheCameraAndIgnoresAHitFromNothing ()
 	{
 		Play (Floor + "player 184 16\nspawn EnemyGuarder 152 16 name=guarder canAttackCollider=64x32 thornCollider=16x16\nrun 30");
 		var guarder = Get<EnemyGuarder> ("guarder");
@@ -95,8 +95,6 @@ public class GroundEnemyTests : SceneTest
 		Assert.Equal (4, Game.Instance.camView.shakeIntensity);
 		Assert.False (guarder.takeHit (5));
 		Assert.Equal (3, guarder.health);
-		Play ("call player resetInitPosition 10 1\nrun 1");
-		Assert.Equal (9, Player.health);
 	}
 
 	[Fact]

@@ -22,14 +22,9 @@ public class MageTests : SceneTest
 	public void StaticLaserGrowsPulsesShrinksThenSendsTheMageBackToIdle ()
 	{
 		Play (Floor + "player 200 24\nspawn BossSkeletalMage 104 40 name=mage\nspawn EnemyStaticLaser 200 24 name=laser owner=mage\nrun 1\nset mage state=2\nrun 29");
-		var laser = Get<EnemyStaticLaser> ("laser");
-		Assert.Equal (20f, laser.scaleY);
+		Assert.Equal (20f, Get<EnemyStaticLaser> ("laser").scaleY);
 		Assert.Equal (9, Game.Instance.player.health);
-		Play ("run 18");
-		Assert.True (laser.isGrowUp);
-		Play ("run 113");
-		Assert.True (laser.alive);
-		Play ("run 1");
+		Play ("run 132");
 		Assert.Contains ("f=162 laser die at 200,24", lines);
 		Assert.Equal (EntityState.IDLE, Get<BossSkeletalMage> ("mage").state);
 	}

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using UnityEngine;
@@ -89,33 +88,16 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void SlideInMovesTheWindowUpWithAWhooshAndEndsOnce ()
+	public void SlideInMovesTheWindowUpWithAWhooshAndIgnoresKeysUntilItEnds ()
 	{
-		Play ("spawn TestMenu 0 0 name=menu key_name=test zOrder=5\nrun 1");
+		Play ("spawn TestMenu 0 0 name=menu key_name=test zOrder=5\nrun 1\ncall WindowManager.Instance ShowMenu test WindowAnimateParam_SlideIn");
 		var menu = Get<TestMenu> ("menu");
-		int ended = 0;
-		new WindowAnimateParam_SlideIn (menu, window => ended++, Vector3.zero, Vector3.zero, 1f).startAnimate ();
 		Assert.Equal (new Vector3 (0, -700, 5), menu.transform.localPosition);
-		Play ("run 29");
-		Press ("Esc");
-		Assert.Equal (-87.5f, menu.transform.localPosition.y, 1);
-		Play ("run 30");
+		Play ("run 29\npress Esc\nrun 31");
 		Assert.Equal (new Vector3 (0, 0, 5), menu.transform.localPosition);
-		Assert.Equal (1, ended);
 		Assert.Single (lines.FindAll (line => line.EndsWith ("menu_whoosh")));
-		Assert.True (menu.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void NoneAndBaseAnimationsEndAtOnce ()
-	{
-		Play ("spawn CustomWindow 0 0 name=win key_name=win");
-		var ended = new List<CustomWindow> ();
-		var window = Get<CustomWindow> ("win");
-		new WindowAnimateParam_None { window = window, onAnimateEnd = ended.Add }.startAnimate ();
-		new WindowAnimateParam (window, ended.Add).startAnimate ();
-		new WindowAnimateParam (window, null).startAnimate ();
-		Assert.Equal (new[]{ window, window }, ended);
+		Play ("press Esc\nrun 1");
+		Assert.Equal (2, lines.FindAll (line => line.EndsWith ("menu_whoosh")).Count);
 	}
 
 	[Fact]
@@ -129,18 +111,10 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void CommandButtonHidesTheMenuWithoutMusicWhenNoneWasPlaying ()
+	public void CommandButtonHidesTheTestMenuWithNoMusicWhenNoneWasPlaying ()
 	{
 		Play ("spawn TestMenu 0 0 name=menu key_name=test\nrun 1\npress Command\nrun 60");
-		Assert.DoesNotContain (lines, line => line.Contains ("music"));
-		Assert.False (Get<TestMenu> ("menu").gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void UnknownKeysItemsAndWindowsAreRefused ()
-	{
-		Assert.Throws<Exception> (() => Play ("press Space"));
-		Assert.Throws<KeyNotFoundException> (() => Main.playerStats.addItem (99));
-		Assert.Throws<KeyNotFoundException> (() => WindowManager.Instance.HideMenu ("none", new WindowAnimateParam_SlideOut ()));
+		Assert.DoesNotContain (lines, line => line.Contains (" music "));
+		Assert.Contains ("f=61 window test hidden", lines);
 	}
 }

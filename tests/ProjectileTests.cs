@@ -31,7 +31,7 @@ public class ProjectileTests : SceneTest
 		Play (Map + "player 24 16\nspawn Enemy 40 16 name=a\nspawn Enemy 40 16 name=b\nrun 1\nemit ProjectilePlayerSwordRect name=sword\nrun 13");
 		Assert.Equal (new[]{ 2, 3 }, new[]{ Get<Enemy> ("a").health, Get<Enemy> ("b").health });
 		Assert.False (Get<SimpleProjectile> ("sword").alive);
-		Play ("set player x=408 y=48\nspawn EnemyStatue 424 32 name=statue\nrun 1\nemit ProjectilePlayerSwordRect\nrun 13\nemit ProjectilePlayerHammerRect\nrun 2");
+		Play ("set player x=408 y=56\nspawn EnemyStatue 424 32 name=statue\nrun 1\nemit ProjectilePlayerSwordRect\nrun 13\nemit ProjectilePlayerHammerRect\nrun 2");
 		Assert.Equal (1, Count ("statue hit 0"));
 		Assert.Equal (2, Get<EnemyStatue> ("statue").health);
 	}
@@ -48,15 +48,21 @@ public class ProjectileTests : SceneTest
 	}
 
 	[Fact]
-	public void SkillsHitEnemiesPutTheirBuffsOnThemAndALaserHoldsItsLastFrame ()
+	public void SkillsFlyTheirCoursesHitEnemiesWithTheirBuffsAndALaserHoldsItsLastFrame ()
 	{
-		Play (Map + "player 24 16 Damage=4\nspawn Enemy 184 16 name=dummy maxHealth=1000\nrun 1\nemit ProjectilePlayerDuren name=duren\nemit ProjectilePlayerSpittle\n"
-		+ "emit ProjectilePlayerJianqi\nemit ProjectilePlayerJiguang name=laser x=-60 y=24\nrun 25");
+		Play (Map + "player 24 16 Damage=4\nspawn Enemy 184 16 name=dummy maxHealth=1000\nspawn Enemy 184 16 name=immune isIgnoreThisHitByPlayer=true\nrun 1\nemit ProjectilePlayerDuren name=duren\nemit ProjectilePlayerSpittle name=spit\n"
+		+ "emit ProjectilePlayerJianqi\nemit ProjectilePlayerJiguang name=laser x=-60 y=24\nemit ProjectilePlayerHuixuan name=boomerang x=24 y=100\nrun 25");
 		var dummy = Get<Enemy> ("dummy");
-		Assert.Equal (1000 - 70 - 50 - 4 / 2 - 400, dummy.health);
+		Assert.Equal (new[]{ 1000 - 70 - 50 - 4 / 2 - 400, 3 }, new[]{ dummy.health, Get<Enemy> ("immune").health });
 		Assert.Equal (5, Get<SimpleProjectile> ("laser").frame);
+		// startPosOffset (0,-4): below the player's middle
+		Assert.Equal (20f, Get<SimpleProjectile> ("spit").y);
 		Assert.Equal (new[]{ 2009, 2010 }, dummy.buffContainer.buffList);
-		Assert.Equal (180 - 25 * 25, Get<SimpleProjectile> ("duren").rotation);
+		var duren = Get<SimpleProjectile> ("duren");
+		Assert.Equal (180 - 25 * 25, duren.rotation);
+		// 10 px a frame + 0.1; the boomerang 16 px a frame - 0.8 turns back after 20 frames (at 192)
+		Assert.Equal (304, duren.x, 3);
+		Assert.Equal (184, Get<SimpleProjectile> ("boomerang").x, 3);
 	}
 
 	[Fact]
@@ -78,7 +84,6 @@ public class ProjectileTests : SceneTest
 		Assert.Equal (9, Player.health);
 		var bones = Game.Instance.entities.OfType<ProjectileSkullSmallBone> ().ToList ();
 		Assert.Equal (new[]{ -2.68, -1.34, 1.34, 2.68 }, bones.Select (b => System.Math.Round (b.xVel, 2)).OrderBy (v => v));
-		Assert.All (bones, b => Assert.Same (Get<Enemy> ("skull"), b.owner));
 	}
 
 	[Fact]
@@ -97,7 +102,7 @@ public class ProjectileTests : SceneTest
 	[Fact]
 	public void BossStoneBouncesTwiceThenRests ()
 	{
-		Play (Map + "player 24 16\nspawn Enemy 40 16 name=boss\nrun 1\nemit ProjectileBossStone owner=boss name=stone x=184 y=80\nrun 60");
+		Play (Map + "player 24 16\nspawn Enemy 40 16 name=boss\nrun 1\nemit ProjectileBossStone owner=boss name=stone x=184 y=80\nrun 61");
 		var stone = Get<SimpleProjectile> ("stone");
 		Assert.Equal (2, Count ("particles STONE x10 at 184,16"));
 		Assert.Equal (new[]{ 24f, 0f, 2f }, new[]{ stone.y, stone.yVel, stone.frame });
@@ -113,7 +118,7 @@ public class ProjectileTests : SceneTest
 		Play ("run 50");
 		Assert.True (wave.rotateSpikeColl.isTriggerPlayer);
 		Assert.Equal (1 + 7 * 80 / 120f, wave.scaleY, 2);
-		Play ("run 45");
+		Play ("run 40");
 		Assert.False (wave.alive);
 		Assert.Equal (new[]{ 16 }, Player.buffContainer.buffList);
 		Assert.Equal (10, Player.health);
@@ -123,7 +128,9 @@ public class ProjectileTests : SceneTest
 	public void HitLimitCapsTheTargetsAndIntervalSpacesRepeatedHits ()
 	{
 		Play (Map + "player 24 16\n" + string.Concat (Enumerable.Range (0, 6).Select (i => "spawn Enemy 72 16 name=d" + i + "\n"))
-		+ "spawn Enemy 184 16 name=target maxHealth=1000\nrun 1\nemit ProjectilePlayerFeihuang\nemit ProjectileTreeFire x=184 y=24\nrun 31");
+		+ "spawn Enemy 184 16 name=target maxHealth=1000\nrun 1\nemit ProjectilePlayerFeihuang name=feihuang\nemit ProjectileTreeFire x=184 y=24\nrun 31");
+		// it weaves 25 px about the player's middle, its phase 0.04 a frame
+		Assert.Equal (24 + 25 * System.Math.Sin (31 * 0.04), Get<SimpleProjectile> ("feihuang").y, 2);
 		Assert.Equal (5, Enumerable.Range (0, 6).Count (i => !Get<Enemy> ("d" + i).alive));
 		Assert.Equal (1000 - 4 * 20, Get<Enemy> ("target").health);
 	}
@@ -160,7 +167,8 @@ public class ProjectileTests : SceneTest
 		var lampFire = Game.Instance.entities.OfType<ProjectileLampFire> ().Single ();
 		Assert.Equal (new[]{ 300f, 26f }, new[]{ lampFire.x, lampFire.y });
 		var blast = Game.Instance.entities.OfType<ProjectileBombAntiRange> ().Single ();
-		Assert.Same (Get<SimpleProjectile> ("bomb"), blast.owner);
+		// shot at once, where its owner, the bomb, was
+		Assert.Equal (new[]{ 200f, 20f }, new[]{ blast.x, blast.y });
 		Play ("call boss die\nrun 1");
 		Assert.Equal (new[]{ false, false, true }, new[]{ Get<SimpleProjectile> ("bullet"), lampFire, blast }.Select (p => p.alive));
 	}

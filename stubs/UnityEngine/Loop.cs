@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static float time => (float)now;
         public static float deltaTime => 1f / 60f;
-        public static float fixedDeltaTime => 1f / 60f;
         public static int frameCount { get; internal set; }
     }
 
@@ -151,7 +150,7 @@ namespace UnityEngine
             return false;
         }
 
-        static bool Usable(Collider c) => !c.destroyed && c.enabled && c.go is not null && !c.go.destroyed && c.go.activeInHierarchy;
+        static bool Usable(Collider c) => !c.destroyed && c.go is not null && !c.go.destroyed && c.go.activeInHierarchy;
 
         // Messages go to every MonoBehaviour of the object, enabled or not, as in Unity.
         static void SendAll(GameObject go, string name, Collider other)

@@ -29,7 +29,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is null ? !IsAlive(this) : ReferenceEquals(this, other);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static void Destroy(Object obj)
         {
@@ -73,8 +72,6 @@ namespace UnityEngine
         readonly Transform m_Transform;
         bool m_Active = true;
         bool dying;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -126,33 +123,12 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components)
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var found = new List<T>();
             foreach (var c in components)
                 if (c is T t) found.Add(t);
             return found.ToArray();
-        }
-
-        // Depth first, self included; only objects active in the hierarchy unless includeInactive.
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (!includeInactive && !activeInHierarchy) return default;
-            T own = GetComponent<T>();
-            if (own is not null) return own;
-            foreach (var child in m_Transform.children)
-            {
-                T found = child.go.GetComponentInChildren<T>(includeInactive);
-                if (found is not null) return found;
-            }
-            return default;
         }
 
         internal void DestroyHierarchy()
@@ -261,7 +237,7 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag { get => go.tag; }
 
         public override string name
         {
@@ -270,9 +246,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 
         internal object MemberwiseCloneComponent() => MemberwiseClone();
 
@@ -300,8 +273,6 @@ namespace UnityEngine
 
         // Runs the routine at once up to its first yield, then from the frame loop (null if the object is inactive, as Unity refuses).
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutine(routine);
-        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this);
     }
 
     public class Transform : Component
@@ -333,9 +304,9 @@ namespace UnityEngine
         public Vector3 lossyScale => m_Parent is null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { set => m_LocalRotation = Quaternion.Euler(value); }
 
-        public Transform parent { get => m_Parent; set => SetParent(value, true); }
+        public Transform parent { get => m_Parent; }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -418,9 +389,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         // World axis-aligned box around a local box (centre, half size) of this object.

@@ -77,8 +77,9 @@ public class Game : MonoBehaviour
 	{
 		entity.isStarted = true;
 		Vector3 pos = entity.transform.position;
-		entity.resetInitPosition (Mathf.FloorToInt (pos.x / map.tileW), Mathf.FloorToInt (pos.y / map.tileH));
 		entity.reset ();
+		// after reset, which sets the enemy's startOffsetX/Y
+		entity.resetInitPosition (Mathf.FloorToInt (pos.x / map.tileW), Mathf.FloorToInt (pos.y / map.tileH));
 		entity.resetParamWithConfig ();
 		entity.after_reset ();
 	}

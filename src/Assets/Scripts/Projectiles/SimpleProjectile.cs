@@ -48,7 +48,6 @@ public abstract class SimpleProjectile : Entity
 		currentSprite.enabled = config.isShowSprite;
 		gravity = config.gravity;
 		isTestTile = config.testWall;
-		isStopByCollider = true;
 		scaleX = config.isIgnoreOwnerScaleX ? 1 : config.dirX;
 		if (config.testEntityType == null) {
 			config.testEntityType = new[]{ TestEntityType.ENEMY, TestEntityType.GEAR };
@@ -128,7 +127,8 @@ public abstract class SimpleProjectile : Entity
 			return;
 		}
 		durationClock += Game.Instance.fixedTimer.dt;
-		if (durationClock >= config.duration) {
+		// within float rounding of a whole number of frames
+		if (durationClock >= config.duration - 0.0001f) {
 			die ();
 		} else if (config.mapBorderDie && isOffMap ()) {
 			die ();
@@ -209,7 +209,7 @@ public abstract class SimpleProjectile : Entity
 		foreach (var entity in Game.Instance.entities) {
 			// a player safe after a hit (Player.hit) is no target: shots pass through it
 			if (entity is Player ? types.Contains (TestEntityType.PLAYER) && !((Player)entity).hit
-				: entity is Enemy ? types.Contains (TestEntityType.ENEMY) && !(config.isPlayer && entity.isIgnoreThisHitByPlayer)
+				: entity is Enemy ? types.Contains (TestEntityType.ENEMY) && !((config.isPlayer || owner is Player) && entity.isIgnoreThisHitByPlayer)
 				: entity is SimpleGear && types.Contains (TestEntityType.GEAR) && !entity.isIgnoreThisHitByPlayer) {
 				targets.Add (entity);
 			}

@@ -18,7 +18,7 @@ public class BossCForCmd : Enemy
 	{
 	}
 
-	// the running command sets the frame; only the clip is rebuilt here
+	// the running command sets the frame (and so raises its events): no state zone is played
 	public override void handleAnimation (float dt)
 	{
 	}

@@ -72,6 +72,8 @@ public class Entity : MovieClip
 			if (_frame != value) {
 				showFrame (value);
 			}
+			// a frame set from outside (BossStone's cracks) is held: its display time starts again
+			aniClock = 0;
 		}
 	}
 

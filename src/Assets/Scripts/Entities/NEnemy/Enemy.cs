@@ -27,10 +27,6 @@ public class Enemy : Entity
 	public PrefabConfigEnemy PrefabConfigEnemy = new PrefabConfigEnemy ();
 	public EntityEvent onLedge;
 
-	public Enemy ()
-	{
-	}
-
 	public override void reset ()
 	{
 		base.reset ();
