@@ -52,8 +52,11 @@ public class Player : Entity
 		if (hit || !alive) {
 			return false;
 		}
-		hit = true;
-		hitClock = hitTime;
+		// a harmless touch (0 damage) does not make the player safe
+		if (damage > 0) {
+			hit = true;
+			hitClock = hitTime;
+		}
 		return base.takeHit (damage, isCritical, ignoreText, damageFrom);
 	}
 
