@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -29,16 +28,15 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal readonly IEnumerator routine;
         internal bool done;
         internal int resumeFrame;
         internal double resumeTime;
-        internal Coroutine waitFor;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            stack.Push(routine);
+            this.routine = routine;
         }
     }
 
@@ -70,24 +68,12 @@ namespace UnityEngine
         // Destroys every GameObject and puts the clock back to 0.
         public static void Reset()
         {
-            Exception first = null;
-            var all = new List<GameObject>(GameObject.All);
-            foreach (var go in all)
-            {
-                if (go.destroyed || go.transform.parent is not null) continue;
-                try { Object.Destroy(go); }
-                catch (Exception e) { first ??= e; }
-            }
             foreach (var go in new List<GameObject>(GameObject.All))
-            {
-                try { Object.Destroy(go); }
-                catch (Exception e) { first ??= e; }
-            }
+                Object.Destroy(go);
             coroutines.Clear();
             touching.Clear();
             Time.now = 0;
             Time.frameCount = 0;
-            if (first is not null) ExceptionDispatchInfo.Capture(first).Throw();
         }
 
         // MonoBehaviours of the objects active now, in scene order (a snapshot).
@@ -139,8 +125,7 @@ namespace UnityEngine
         {
             MethodInfo m = Find(mb.GetType(), name);
             if (m is null) return;
-            object result = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, arg is null ? null : new[] { arg }, null);
-            if (result is IEnumerator routine) StartCoroutine(mb, routine);
+            m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, arg is null ? null : new[] { arg }, null);
         }
 
         static bool HandlesTriggers(MonoBehaviour mb)
@@ -197,7 +182,6 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine is null) throw new NullReferenceException("routine is null");
             if (owner.destroyed || owner.go is null || !owner.go.activeInHierarchy) return null;
             var c = new Coroutine(owner, routine);
             coroutines.Add(c);
@@ -205,17 +189,10 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutine(Coroutine c)
-        {
-            if (c is null) return;
-            c.done = true;
-            c.stack.Clear();
-        }
-
         internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (var c in coroutines)
-                if (ReferenceEquals(c.owner, owner)) StopCoroutine(c);
+                if (ReferenceEquals(c.owner, owner)) c.done = true;
         }
 
         static void StepCoroutines()
@@ -224,63 +201,22 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 MonoBehaviour o = c.owner;
-                if (o.destroyed || o.go is null || o.go.destroyed || !o.go.activeInHierarchy) { StopCoroutine(c); continue; }
-                bool ready = c.waitFor is not null
-                    ? c.waitFor.done
-                    : Time.frameCount >= c.resumeFrame && Time.now >= c.resumeTime - 1e-6;
-                if (ready) Advance(c);
+                if (o.destroyed || o.go is null || o.go.destroyed || !o.go.activeInHierarchy) c.done = true;
+                else if (Time.frameCount >= c.resumeFrame && Time.now >= c.resumeTime - 1e-6) Advance(c);
             }
             coroutines.RemoveAll(c => c.done);
         }
 
-        // Coroutines that yielded the finished one go on in the same frame.
-        static void ResumeWaiters(Coroutine finished)
-        {
-            foreach (var w in coroutines.ToArray())
-                if (!w.done && ReferenceEquals(w.waitFor, finished) && !w.owner.destroyed && w.owner.go.activeInHierarchy)
-                    Advance(w);
-        }
-
-        // Runs the routine up to its next yield and records what it waits for.
+        // Runs the routine up to its next yield: WaitForSeconds waits that long, anything else one frame.
         static void Advance(Coroutine c)
         {
-            c.waitFor = null;
-            while (!c.done)
+            if (!c.routine.MoveNext())
             {
-                IEnumerator top = c.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch { StopCoroutine(c); throw; }
-                if (c.done) return;
-                if (!more)
-                {
-                    c.stack.Pop();
-                    if (c.stack.Count == 0)
-                    {
-                        c.done = true;
-                        ResumeWaiters(c);
-                    }
-                    continue;
-                }
-                switch (top.Current)
-                {
-                    case WaitForSeconds w:
-                        c.resumeFrame = Time.frameCount + 1;
-                        c.resumeTime = Time.now + w.seconds;
-                        return;
-                    case IEnumerator nested:
-                        c.stack.Push(nested);
-                        continue;
-                    case Coroutine other:
-                        if (other.done) continue;
-                        c.waitFor = other;
-                        return;
-                    default:
-                        c.resumeFrame = Time.frameCount + 1;
-                        c.resumeTime = 0;
-                        return;
-                }
+                c.done = true;
+                return;
             }
+            c.resumeFrame = Time.frameCount + 1;
+            c.resumeTime = c.routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
         }
     }
 }

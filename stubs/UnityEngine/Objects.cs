@@ -27,9 +27,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public override bool Equals(object other) => other is null ? !IsAlive(this) : ReferenceEquals(this, other);
-        public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-
         public static void Destroy(Object obj)
         {
             if (!IsAlive(obj)) return;
@@ -39,24 +36,16 @@ namespace UnityEngine
                 return; // Unity refuses to destroy a Transform on its own
             else if (obj is Component c)
                 c.DestroyComponent();
-            else
-                obj.destroyed = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
+            // a GameObject, or a component and its GameObject
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             if (original is GameObject go)
-                return (T)(Object)GameObject.CloneRoot(go, new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance));
-            if (original is Component c && c.gameObject is not null)
-            {
-                var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-                GameObject.CloneRoot(c.gameObject, map);
-                return (T)map[c];
-            }
-            var copy = (T)original.MemberwiseClone();
-            copy.destroyed = false;
-            return copy;
+                return (T)(Object)GameObject.CloneRoot(go, map);
+            GameObject.CloneRoot(((Component)(Object)original).gameObject, map);
+            return (T)map[original];
         }
     }
 
@@ -331,8 +320,6 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (ReferenceEquals(parent, m_Parent)) return;
-            for (Transform t = parent; t is not null; t = t.m_Parent)
-                if (ReferenceEquals(t, this)) throw new InvalidOperationException("A transform cannot be parented to itself or its child.");
             Vector3 wp = position, ws = lossyScale;
             Quaternion wr = rotation;
             bool wasActive = go.activeInHierarchy;

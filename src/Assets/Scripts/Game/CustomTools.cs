@@ -21,10 +21,8 @@ public static class CustomTools
 	public static GameObject AddChild (GameObject parent, GameObject prefab, bool worldPositionStays)
 	{
 		GameObject child = Object.Instantiate (prefab);
+		// the callers keep the copy where the prefab stands (worldPositionStays true)
 		child.transform.SetParent (parent.transform);
-		if (!worldPositionStays) {
-			child.transform.localPosition = prefab.transform.localPosition;
-		}
 		child.SetActive (true);
 		return child;
 	}

@@ -86,7 +86,6 @@ public class Entity : MovieClip
 			currentSprite = spriteObject.AddComponent<tk2dSprite> ();
 			currentAnimation = spriteObject.AddComponent<tk2dSpriteAnimator> ();
 			selfCollider = spriteObject.AddComponent<BoxCollider> ();
-			selfCollider.center = Vector3.zero;
 			selfCollider.size = new Vector3 (16, 16, 1);
 		}
 		buffContainer = new BuffContainer (this);
@@ -306,10 +305,11 @@ public class Entity : MovieClip
 		transform.position = new Vector3 (x, y, transform.position.z);
 	}
 
-	protected void fire (EntityEvent handler)
+	// raises an event about this entity, or about the one given
+	protected void fire (EntityEvent handler, Entity about = null)
 	{
 		if (handler != null) {
-			handler (this);
+			handler (about ?? this);
 		}
 	}
 

@@ -42,20 +42,13 @@ public class SimpleGear : Entity
 			}
 			Bounds b = entity.selfCollider.bounds;
 			if (b.min.y - entity.yVel >= box.max.y - 0.01f) {
-				raise (onTopIn, entity);
+				fire (onTopIn, entity);
 			} else if (b.max.y - entity.yVel <= box.min.y + 0.01f) {
-				raise (onBottomIn, entity);
+				fire (onBottomIn, entity);
 			}
-			raise (onIn, entity);
+			fire (onIn, entity);
 		}
 		touching = now;
-	}
-
-	private void raise (EntityEvent handler, Entity entity)
-	{
-		if (handler != null) {
-			handler (entity);
-		}
 	}
 
 	// a gear that is a tile, other than the entity itself, overlaps the box
