@@ -132,4 +132,29 @@ public class EngineTests : SceneTest
 		Assert.False (shot.alive);
 		Assert.InRange (shot.x, 561, 567);
 	}
+
+	[Fact]
+	public void CrawlerLandsOnTheCeilingItRisesOntoAndGoesRoundItsEnd ()
+	{
+		// a ledge x 224..320 with its underside at y=48; the worm starts a tile below it
+		Play ("map\n" + new string ('.', 24) + "\n..............######....\n" + new string ('.', 24) + "\n" + new string ('.', 24)
+		+ "\n" + new string ('#', 24) + "\n\nplayer 40 16\nspawn EnemyWorm 232 24 name=below params=0,1\nrun 160");
+		var worm = Get<Enemy> ("below");
+		Assert.Equal (new[]{ 72f, 0f }, new[]{ worm.y, worm.rotation });
+		Assert.InRange (worm.x, 224, 320);
+	}
+
+	[Fact]
+	public void ShotSetDownInAWallOrFloorStepsOutUnlessItDiesOnCollision ()
+	{
+		// a wall x 400..416 from the floor (y=16) to y=64
+		Play ("map\n" + new string ('.', 30) + string.Concat (Enumerable.Repeat ("\n" + new string ('.', 25) + "#....", 3))
+		+ "\n" + new string ('#', 30) + "\n\nplayer 40 16\nemit ProjectileTreeFire name=tree x=390 y=42\n"
+		+ "emit ProjectileStarFire owner=player name=star x=200 y=18\nrun 10");
+		var tree = Get<SimpleProjectile> ("tree");
+		var star = Get<SimpleProjectile> ("star");
+		var fire = Game.Instance.entities.OfType<ProjectileFloorFire> ().Single ();
+		Assert.Equal (new[]{ 384f, 38f, 18f, 26f }, new[]{ tree.x, tree.y, star.y, fire.y });
+		Assert.False (star.alive);
+	}
 }

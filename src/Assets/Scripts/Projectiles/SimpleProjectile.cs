@@ -75,12 +75,31 @@ public abstract class SimpleProjectile : Entity
 			x = owner.x + offset.x * (owner.scaleX < 0 ? -1 : 1);
 			y = owner.y + offset.y;
 		}
+		// set down inside a wall or floor, a shot that lives on through collisions first steps out of it
+		if (isTestTile && !config.collisionDie && isBlocked (shifted (Vector3.zero))) {
+			stepOut ();
+		}
 		emitPos = new Vector3 (x, y);
 		// the emitter may have changed config.damageValue since reset
 		damage = Mathf.CeilToInt (config.damageValue);
 		isShooting = true;
 		applyTransform ();
 		Game.log ("emit " + name + " at " + x + "," + y);
+	}
+
+	// to the nearest free place, at most one tile away
+	private void stepOut ()
+	{
+		Vector3[] dirs = { Vector3.up, Vector3.left, Vector3.right, Vector3.down };
+		for (int distance = 1; distance <= Game.Instance.map.tileW; distance++) {
+			foreach (var dir in dirs) {
+				if (!isBlocked (shifted (dir * distance))) {
+					x += dir.x * distance;
+					y += dir.y * distance;
+					return;
+				}
+			}
+		}
 	}
 
 	public T AddEntityBehavior<T> () where T : EntityBehavior, new()

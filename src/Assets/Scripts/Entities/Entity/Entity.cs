@@ -270,6 +270,11 @@ public class Entity : MovieClip
 
 	protected virtual void onBlocked (int axis, float sign)
 	{
+		bool landing = sign < 0 && airborne;
+		// stopped along its gravity, whichever way that points: it stands on a surface
+		if ((axis == 0 ? gravityDir.x : gravityDir.y) * sign > 0) {
+			airborne = false;
+		}
 		bool border = isOutOfMap (shifted ((axis == 0 ? Vector3.right : Vector3.up) * sign));
 		if (axis == 0) {
 			if (isStopByCollider) {
@@ -281,12 +286,8 @@ public class Entity : MovieClip
 				fire (sign > 0 ? onCollideRight : onCollideLeft);
 			}
 		} else {
-			bool landing = sign < 0 && airborne;
 			if (isStopByCollider || sign < 0 && gravity != 0) {
 				yVel = 0;
-			}
-			if (sign < 0) {
-				airborne = false;
 			}
 			if (border) {
 				fire (sign > 0 ? onMapBorderUp : onMapBorderDown);
