@@ -3,22 +3,22 @@ using System;
 
 namespace DarkTonic.MasterAudio
 {
-	public class MasterAudio
-	{
-		static float masterVolume = 1, playlistVolume = 1;
+    public class MasterAudio
+    {
+        static float masterVolume = 1, playlistVolume = 1;
 
-		/// <summary>Raised for each sound or playlist played: "sound:NAME" or "music:NAME".</summary>
-		public static event Action<string> Played;
+        /// <summary>Raised for each sound or playlist played: "sound:NAME" or "music:NAME".</summary>
+        public static event Action<string> Played;
 
-		public static float MasterVolumeLevel { get => masterVolume; set => masterVolume = Math.Clamp (value, 0f, 1f); }
-		public static float PlaylistMasterVolume { get => playlistVolume; set => playlistVolume = Math.Clamp (value, 0f, 1f); }
+        public static float MasterVolumeLevel { get => masterVolume; set => masterVolume = Math.Clamp(value, 0f, 1f); }
+        public static float PlaylistMasterVolume { get => playlistVolume; set => playlistVolume = Math.Clamp(value, 0f, 1f); }
 
-		public static void PlaySoundAndForget (string sound) => play ("sound:" + sound);
-		public static void StartPlaylist (string playlist) => play ("music:" + playlist);
+        public static void PlaySoundAndForget(string sound) => play("sound:" + sound);
+        public static void StartPlaylist(string playlist) => play("music:" + playlist);
 
-		static void play (string what)
-		{
-			Played?.Invoke (what);
-		}
-	}
+        static void play(string what)
+        {
+            Played?.Invoke(what);
+        }
+    }
 }

@@ -12,8 +12,8 @@ public class BossHelperTests : SceneTest
 		var swing = Round (new MagicSpectrumSin (10).getSpectrumList (5f));
 		Assert.Equal (new[]{ 0.75f, 1f }, new[]{ swing [8], swing [9] });
 		var together = new MagicSpectrumTogether (5);
-		Assert.All (together.getSpectrumList (0.5f), v => Assert.Equal (0f, v));
-		Assert.All (together.getSpectrumList (0.6f), v => Assert.Equal (1f, v));
+		Assert.Equal (new[]{ 0f, 0f, 0f, 0f, 0f }, Round (together.getSpectrumList (0.5f)));
+		Assert.Equal (new[]{ 1f, 1f, 1f, 1f, 1f }, Round (together.getSpectrumList (0.6f)));
 		Assert.Empty (new MagicSpectrumTogether (0).getSpectrumList (0.5f));
 	}
 

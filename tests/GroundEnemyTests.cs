@@ -92,7 +92,7 @@ public class GroundEnemyTests : SceneTest
 		Play (Floor + "player 184 16\nspawn EnemyGuarder 152 16 name=guarder canAttackCollider=64x32 thornCollider=16x16\nrun 30");
 		var guarder = Get<EnemyGuarder> ("guarder");
 		Assert.Equal (new[]{ 3, 10 }, new[]{ guarder.state, Player.health });
-		Assert.Equal (4, Game.Instance.camView.shakeIntensity);
+		Assert.Contains (lines, line => line.EndsWith (" screenShake 4 0.6"));
 		Assert.False (guarder.takeHit (5));
 		Assert.Equal (3, guarder.health);
 	}

@@ -19,7 +19,6 @@ public class FxManager
 		projectile.isStarted = true;
 		projectile.owner = owner;
 		projectile.reset ();
-		Game.Instance.addEntity (projectile);
 		if (shootAtOnce) {
 			projectile.ReadyToShoot ();
 		}
@@ -38,7 +37,6 @@ public class FxManager
 		balloon.x = Game.Instance.player.x;
 		balloon.y = Game.Instance.player.selfCollider.bounds.max.y + Game.Instance.map.tileH / 2;
 		balloon.reset ();
-		Game.Instance.addEntity (balloon);
 		Game.log ("tip balloon " + balloon.singleSpriteName + " at " + balloon.x + "," + balloon.y);
 		return balloon;
 	}

@@ -59,9 +59,7 @@ public class Game : MonoBehaviour
 
 	public void addEntity (Entity entity)
 	{
-		if (!entities.Contains (entity)) {
-			entities.Add (entity);
-		}
+		entities.Add (entity);
 	}
 
 	public void removeEntity (Entity entity)

@@ -27,9 +27,7 @@ public class REventListeners
 		if (!dic.TryGetValue (type, out list)) {
 			dic [type] = list = new List<Action<REvent>> ();
 		}
-		if (!list.Contains (listener)) {
-			list.Add (listener);
-		}
+		list.Add (listener);
 	}
 
 	public void RemoveListener (string type, Action<REvent> listener)

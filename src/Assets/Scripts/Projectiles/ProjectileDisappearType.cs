@@ -1,7 +1,7 @@
 public enum ProjectileDisappearType
 {
-	// one target a frame
-	HitCheckOnce,
-	// every target it touches
-	HitCheckAll
+    // one target a frame
+    HitCheckOnce,
+    // every target it touches
+    HitCheckAll
 }

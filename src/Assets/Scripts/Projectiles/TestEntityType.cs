@@ -1,7 +1,7 @@
 // what a projectile can hit; PLAYER is the default (an enemy's new TestEntityType[1])
 public enum TestEntityType
 {
-	PLAYER,
-	ENEMY,
-	GEAR
+    PLAYER,
+    ENEMY,
+    GEAR
 }

@@ -1,8 +1,8 @@
 public interface IBossCmd
 {
-	void Excute ();
+    void Excute();
 
-	void Complete ();
+    void Complete();
 
-	void ForceComplete ();
+    void ForceComplete();
 }

@@ -1,4 +1,4 @@
 public class SingleStateInRing
 {
-	public int key;
+    public int key;
 }

@@ -27,12 +27,6 @@ public class Enemy : Entity
 	public PrefabConfigEnemy PrefabConfigEnemy = new PrefabConfigEnemy ();
 	public EntityEvent onLedge;
 
-	public override void reset ()
-	{
-		base.reset ();
-		isIgnorePlayerInteractive = true;
-	}
-
 	public override void resetInitPosition (int tileX, int tileY)
 	{
 		base.resetInitPosition (tileX, tileY);
