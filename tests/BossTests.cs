@@ -167,6 +167,16 @@ public class BossTests : SceneTest
 		timed.Excute ();
 		timed.Excute ();
 		Assert.Equal (25, boss.state);
+		// paced by the clock: 30 frames a second through the zone's 12 frames
+		var paced = new CmdBossC (boss, 8, 32).UseAniTimeCtrl (30);
+		boss.state = 31;
+		for (int i = 0; i < 23; i++) {
+			paced.Excute ();
+		}
+		Assert.Equal (31, boss.state);
+		paced.Excute ();
+		paced.Excute ();
+		Assert.Equal (32, boss.state);
 		boss.state = 22;
 		frames.ForceComplete ();
 		Assert.Equal (new[]{ 23, 131 }, new[]{ boss.state, boss.frame });

@@ -61,6 +61,15 @@ public class EngineTests : SceneTest
 	}
 
 	[Fact]
+	public void ResterOnAnUpOrSideGravityKeepsNoSpeedThoughCollidersDoNotStopIt ()
+	{
+		Play ("map\n##########\n..........\n..........\n#........#\n##########\n\nplayer 24 16\n"
+		+ "spawn Enemy 72 24 name=up gravity=1 gravityDir=0,1 isStopByCollider=False\nspawn Enemy 120 24 name=side gravity=1 gravityDir=1,0 isStopByCollider=False\nrun 40");
+		Enemy up = Get<Enemy> ("up"), side = Get<Enemy> ("side");
+		Assert.Equal (new[]{ 0f, 56f, 0f, 136f }, new[]{ up.yVel, up.y, side.xVel, side.x });
+	}
+
+	[Fact]
 	public void LedgeIsFoundAlongTheWalkWhereTheGroundEndsAndOnlyOnTheGround ()
 	{
 		// a platform x 48..112 with its top at y=48; the slime never turns its moveDir, the fish has no gravity

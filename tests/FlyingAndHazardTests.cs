@@ -121,7 +121,7 @@ public class FlyingAndHazardTests : SceneTest
 	[Fact]
 	public void FireSkullStoneSlidesToAStopAndTurnsAtALedge ()
 	{
-		Play ("map\n..........\n.....###..\n##########\n\nspawn EnemyBossFireSkullStone 24 24 name=stone\nspawn EnemyBossFireSkullStone 104 40 name=ledge\nrun 1");
+		Play ("map\n..........\n.....###..\n##########\n\nspawn EnemyBossFireSkullStone 24 24 name=stone\nspawn EnemyBossFireSkullStone 104 40 name=ledge\nrun 1\ncall ledge reset");
 		var stone = Get<EnemyBossFireSkullStone> ("stone");
 		var ledge = Get<EnemyBossFireSkullStone> ("ledge");
 		stone.xVel = 3;

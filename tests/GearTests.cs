@@ -85,7 +85,7 @@ public class GearTests : SceneTest
 	[Fact]
 	public void SpringBouncesThePlayerWhoLandsOnItAndIgnoresOthers ()
 	{
-		Play (Tall + "player 72 64\nspawn GearSpring 72 16 name=spring params=12\nspawn GearSpring 136 16 name=other\nspawn EnemyTallBird 136 48 name=bird\nrun 8");
+		Play (Tall + "player 72 64\nspawn GearSpring 72 16 name=spring params=12\nspawn GearSpring 136 16 name=other\nspawn EnemyTallBird 136 48 name=bird\nrun 1\ncall spring reset\nrun 7");
 		GearSpring spring = Get<GearSpring> ("spring"), other = Get<GearSpring> ("other");
 		var player = Get<Player> ("player");
 		Assert.Equal (1, Count ("player buff 13"));

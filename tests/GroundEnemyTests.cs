@@ -45,7 +45,7 @@ public class GroundEnemyTests : SceneTest
 	[Fact]
 	public void FishSwimsWithoutGravityAndTurnsAtTheTunnelsWalls ()
 	{
-		Play ("map\n..........\n##########\n#........#\n##########\n\nplayer 72 48\nspawn EnemyFish 40 16 name=fish\nrun 30");
+		Play ("map\n..........\n##########\n#........#\n##########\n\nplayer 72 48\nspawn EnemyFish 40 16 name=fish\nrun 1\ncall fish reset\nrun 29");
 		var fish = Get<EnemyFish> ("fish");
 		Assert.Equal (new[]{ -1f, 37f, 24f }, new[]{ fish.scaleX, fish.x, fish.y });
 		Play ("run 120");
@@ -98,13 +98,15 @@ public class GroundEnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void UnicornFacesThePlayerAndLeapsThenRunsOnInItsLeapPose ()
+	public void UnicornFacesThePlayerLeapsThenBreaksUprightAndTrotsOnOutOfRange ()
 	{
 		Play (Floor + "player 56 16\nspawn EnemyUnicorn 88 16 name=unicorn canAttackCollider=96x32\nrun 1");
 		var unicorn = Get<EnemyUnicorn> ("unicorn");
 		Assert.Equal (new[]{ 2f, -1f, 30f }, new[]{ unicorn.state, unicorn.scaleX, unicorn.y });
 		Play ("run 20");
-		Assert.Equal (new[]{ 2f, 67f, 24f }, new[]{ unicorn.state, unicorn.x, unicorn.y });
+		Assert.Equal (new[]{ 3f, 74f, 24f, 0f }, new[]{ unicorn.state, unicorn.x, unicorn.y, unicorn.currentSprite.transform.localRotation.z });
+		Play ("call player resetInitPosition 18 1\nrun 30");
+		Assert.Equal (1, unicorn.state);
 	}
 
 	[Fact]
@@ -139,12 +141,22 @@ public class GroundEnemyTests : SceneTest
 	}
 
 	[Fact]
+	public void WormSetOnASideWallCrawlsDownItAndOnUnderTheBlock ()
+	{
+		Play ("map\n................\n.....###........\n.....###........\n.....###........\n................\n################\n\n"
+		+ "player 232 16\nspawn EnemyWorm 72 72 name=side params=1,0\nrun 100");
+		var side = Get<EnemyWorm> ("side");
+		Assert.Equal (Vector3.up, side.gravityDir);
+		Assert.Equal (24, side.y);
+	}
+
+	[Fact]
 	public void CrawlersReverseAtLedgesAndWallsOnFloorAndCeilingAndKeepTheFloorWithoutParams ()
 	{
 		// a 4-tile block x 80..144 (y 32..48), walls on the floor at x 64..80 (up to the block's left end) and 224..240
 		Play ("map\n................\n.....####.......\n....#.........#.\n################\n\nplayer 24 16\n"
 		+ "spawn EnemyCrawler 88 48 name=top params=0,-1,1,0,1,0\nspawn EnemyCrawler 104 16 name=under params=0,1,-1,0,1,180\n"
-		+ "spawn EnemyCrawler 184 16 name=plain\nrun 100");
+		+ "spawn EnemyCrawler 184 16 name=plain\nrun 1\ncall plain reset\nrun 99");
 		var top = Get<EnemyCrawler> ("top");
 		var under = Get<EnemyCrawler> ("under");
 		var plain = Get<EnemyCrawler> ("plain");

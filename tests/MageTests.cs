@@ -100,6 +100,9 @@ public class MageTests : SceneTest
 		Play ("run 60");
 		Assert.InRange (head.x - body.x, -3, 3);
 		Assert.InRange (head.y - body.y, 19, 21);
+		// it stops at the player and does not drift on past them
+		Play ("run 150");
+		Assert.InRange (body.x, 295, 297);
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public class Game : MonoBehaviour
 	public GameMap map = new GameMap (new string[0]);
 	public FixedTimer fixedTimer = new FixedTimer ();
 	public CamView camView = new CamView ();
-	public Hud hud = new Hud ();
+	public Hud hud;
 	public List<Entity> entities = new List<Entity> ();
 
 	private bool paused;
@@ -45,6 +45,7 @@ public class Game : MonoBehaviour
 	void Awake ()
 	{
 		Instance = this;
+		hud = new Hud ();
 	}
 
 	public void AddListener (string type, Action<REvent> listener)

@@ -34,6 +34,7 @@ public class ProjectileMageBody : SimpleProjectile
 	{
 		base.handleMovement (dt);
 		playerPos = Game.Instance.player.transform.position;
+		myPos = transform.position;
 		Vector3 dir = playerPos - myPos;
 		var dirrr = dir.normalized * baseVel;
 		xVel = dirrr.x;

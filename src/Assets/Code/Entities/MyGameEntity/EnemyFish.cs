@@ -27,6 +27,11 @@ public class EnemyFish : Enemy
 		this.xVel = 1.0f;
 		this.baseVel = 1;
 
+		this.onCollideLeft -= this.TallBird_onLedgeCollideLeft;
+		this.onCollideRight -= this.TallBird_onLedgeCollideRight;
+		this.onMapBorderLeft -= this.TallBird_onLedgeCollideLeft;
+		this.onMapBorderRight -= this.TallBird_onLedgeCollideRight;
+
 		this.onCollideLeft += this.TallBird_onLedgeCollideLeft;
 		this.onCollideRight += this.TallBird_onLedgeCollideRight;
 

@@ -181,7 +181,8 @@ public class CmdBossC : AbsBaseCmd<BossCForCmd>
         }
         else
         {
-            end = (this._boss.frame > (int)this._boss.dicFrameZone[this._aniState].y);
+            end = (_aniClock >= _aniFrames);
+            _aniClock %= _aniFrames;
         }
 
         if (end)

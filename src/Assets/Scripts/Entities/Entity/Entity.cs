@@ -277,7 +277,7 @@ public class Entity : MovieClip
 		}
 		bool border = isOutOfMap (shifted ((axis == 0 ? Vector3.right : Vector3.up) * sign));
 		if (axis == 0) {
-			if (isStopByCollider) {
+			if (isStopByCollider || gravityDir.x * sign > 0 && gravity != 0) {
 				xVel = 0;
 			}
 			if (border) {
@@ -286,7 +286,7 @@ public class Entity : MovieClip
 				fire (sign > 0 ? onCollideRight : onCollideLeft);
 			}
 		} else {
-			if (isStopByCollider || sign < 0 && gravity != 0) {
+			if (isStopByCollider || (sign < 0 || gravityDir.y * sign > 0) && gravity != 0) {
 				yVel = 0;
 			}
 			if (border) {

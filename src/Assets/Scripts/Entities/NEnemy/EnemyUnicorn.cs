@@ -64,6 +64,8 @@ public class EnemyUnicorn : Enemy
 			if (isInCanAttackRange) {
 				TurnToAttackState ();
 			}
+		} else if (state == 2 && !airborne) {
+			TurnToBreakState ();
 		} else if (state == 3) {
 			xVel = 0;
 			rotation = 0;

@@ -40,8 +40,10 @@ public class EnemyWorm : Enemy
 
 		if (gravityDir.Equals (Vector3.left)) {
 			rotation = 90;
+			moveDir = -Vector3.up * scaleX;
 		} else if (gravityDir.Equals (Vector3.right)) {
 			rotation = 270;
+			moveDir = Vector3.up * scaleX;
 		} else if (gravityDir.Equals (Vector3.down)) {
 			rotation = 0;
 			moveDir = Vector3.right * scaleX;

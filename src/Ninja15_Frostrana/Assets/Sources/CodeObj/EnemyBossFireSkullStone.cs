@@ -17,6 +17,7 @@ public class EnemyBossFireSkullStone : Enemy {
         gravity = 1f;
         airborne = false;
         baseVel = 1;
+        onLedge -= Entity_onLedge;
         onLedge += Entity_onLedge;
         isIgnorePlayerHitBySelf = true;
         isIgnorePlayerHitByWeapon = true; 

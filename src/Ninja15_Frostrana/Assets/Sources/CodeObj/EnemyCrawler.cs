@@ -23,6 +23,8 @@ public class EnemyCrawler : Enemy {
         state = EntityState.IDLE;
 
         baseVel1 = 0.5f;
+        onLedge -= Entity_onLedge;
+        onWall -= Entity_onLedge;
         onLedge += Entity_onLedge;
         onWall += Entity_onLedge;
 

@@ -136,7 +136,7 @@ public partial class ProjectileSnakeFire : SimpleProjectile {
 
         float sqrt = (s3 - new Vector3(this.x, this.y)).sqrMagnitude;
         float time = Mathf.Sqrt(sqrt) * 0.6f / 50;
-        LeanTween.value(this.gameObject, updateX, this.x, s3.x, time);
+        LeanTween.value(this.gameObject, updateX, this.x, s3.x, time).setEase(LeanTweenType.easeInOutQuint);
         LeanTween.value(this.gameObject, updateY, this.y, s3.y, time).setOnComplete(backToPlayerTop).setEase(LeanTweenType.easeInOutQuint);
     }
 

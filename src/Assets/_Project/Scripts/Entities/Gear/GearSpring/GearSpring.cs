@@ -21,6 +21,7 @@ public class GearSpring:SimpleGear
 		{
 			springJumpSpeed = NHelper.ParseFloat (paramConfig.stringParamArr [0]);
 		}
+		onTopIn -= GearSpring_onTopIn;
 		onTopIn += GearSpring_onTopIn;
 	}
 
