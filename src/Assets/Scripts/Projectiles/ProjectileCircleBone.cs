@@ -67,8 +67,7 @@ public class ProjectileCircleBone : SimpleProjectile {
         speed += speedAdd;
         Vector3 target = eV + new Vector3(0f,16f,0f) - transform.position;
 
-        var quaternion = Quaternion.LookRotation(target);
-        rotation = quaternion.z;
+        rotation = Mathf.Atan2(target.y, target.x) * Mathf.Rad2Deg;
         if(Mathf.Abs(frameV.x - eV.x) <= 0.2 && Mathf.Abs(frameV.y - eV.y) <= 0.2)
         {
             arriveTimes++;

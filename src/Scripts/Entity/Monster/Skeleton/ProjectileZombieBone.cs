@@ -70,7 +70,6 @@ public partial class ProjectileZombieBone : SimpleProjectile {
         y = frameV.y;
         speed += speedAdd;
         Vector3 dirV = eV + new Vector3(0, 16, 0) - this.transform.position;
-        Quaternion rotation = Quaternion.LookRotation(dirV);
         this.rotation = Mathf.Atan2(dirV.y, dirV.x) * Mathf.Rad2Deg;
 
         if (Mathf.Abs(frameV.x - eV.x) <= 0.2 && Mathf.Abs(frameV.y - eV.y) <= 0.2)  //到达终点
