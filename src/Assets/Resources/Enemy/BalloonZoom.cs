@@ -46,7 +46,7 @@ public class BalloonZoom : SimpleGear
         state = 1;
         currentAnimation.AnimationEventTriggered = this.triggerCallback;
 
-        currentTileType = 1;
+        currentTileType = CTileType.Solid;
         isIgnoreThisHitByPlayer = true;
 
         particleType = FXParticleTypes.STONE;

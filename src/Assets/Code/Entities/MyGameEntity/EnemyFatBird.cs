@@ -28,7 +28,7 @@ public class EnemyFatBird : Enemy
 		this.isIntPos = false;
 		this.dieAnimationIndex = 3;
 
-		this.currentAnimation.AnimationEventTriggered = (Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int>)triggerCallback;
+		this.currentAnimation.AnimationEventTriggered = triggerCallback;
 
 		LeanTween.cancel(this.gameObject);
 		this.isInWatchRange = false;
@@ -83,7 +83,7 @@ public class EnemyFatBird : Enemy
 		this.isAttacking = true;
 		Vector3 startPos = new Vector3(this.x, this.y);
 		Vector3 endPos = startPos + Vector3.up * (30);
-		LeanTween.value(this.gameObject, this.updateFloatPos, startPos, endPos, 1.5f).setOnComplete(this.afterRotate);
+		LeanTween.value(this.gameObject, this.updateFloatPos, startPos, endPos, 1.5f).setOnComplete(this.startDive);
 		
 	}
 
@@ -92,7 +92,7 @@ public class EnemyFatBird : Enemy
 		this.rotation = val;
 	}
 
-	private void afterRotate()
+	private void startDive()
 	{
 		var target = Game.Instance.player;
 
@@ -100,9 +100,8 @@ public class EnemyFatBird : Enemy
 		Vector3 endPos = dir + dir.normalized * 80 + new Vector3(this.x, this.y);
 
 		var deltaPos = (endPos - new Vector3(this.x, this.y));
-		var dis = deltaPos.sqrMagnitude;
-		var dis2 = Mathf.Sqrt(dis);
-		var time = dis2*0.6f / 100;
+		var dis = Mathf.Sqrt(deltaPos.sqrMagnitude);
+		var time = dis*0.6f / 100;
 		LeanTween.value(this.gameObject, this.updateAttackPos, new Vector3(this.x, this.y), endPos, time).setOnComplete(this.actionCancelAttack).setEase(LeanTweenType.easeInOutQuint);
 	}
 

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -41,7 +40,7 @@ public class EnemyFish : Enemy
 		this.damage = 1;
 		this.isIntPos = false;
 		this.dieAnimationIndex = 2;
-        this.currentAnimation.AnimationEventTriggered = (Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int>)triggerCallback;
+        this.currentAnimation.AnimationEventTriggered = triggerCallback;
 
 		this.isIgnorePlayerHitBySelf = false;
 		this.isIgnorePlayerInteractive = true;

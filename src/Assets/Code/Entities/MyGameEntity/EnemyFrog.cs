@@ -122,16 +122,16 @@ public class EnemyFrog : Enemy
 
     private void calJumpVel(Vector3 objVec)
     {
-        float startY = objVec.y > this.y ? objVec.y + 32 : this.y + 32;
-        float dy = startY - this.y;
+        float peakY = objVec.y > this.y ? objVec.y + 32 : this.y + 32;
+        float dy = peakY - this.y;
         this.yVel = Mathf.Sqrt(dy * 2 * this.gravity);
-        var t1 = this.yVel / this.gravity;
+        var riseTime = this.yVel / this.gravity;
 
-        float m_Dy = startY - objVec.y;
-        var t2 = Mathf.Sqrt(m_Dy * 2 / this.gravity);
+        float fallDy = peakY - objVec.y;
+        var fallTime = Mathf.Sqrt(fallDy * 2 / this.gravity);
 
-        float m_Dx = (objVec.x) - this.x;
-        this.xVel = m_Dx / (t1 + t2);
+        float dx = (objVec.x) - this.x;
+        this.xVel = dx / (riseTime + fallTime);
     }
 
     public override void doSthWhenStateEnd()

@@ -36,14 +36,14 @@ public class MagicSpectrumLinear : MagicSpectrum
         currentSpectrum = currentSpectrum % countSpectrum;
         for (int i = 0; i < countSpectrum; i++)
         {
-            var count = Mathf.Abs(i - currentSpectrum);
-            if (count>=4)
+            var distance = Mathf.Abs(i - currentSpectrum);
+            if (distance>=4)
             {
                 listResult[i] = 0;
             }
             else
             {
-                listResult[i] = (4 - count) / 4;
+                listResult[i] = (4 - distance) / 4;
             }
         }
 
@@ -72,14 +72,14 @@ public class MagicSpectrumLinearDouble : MagicSpectrum
 
         for (int i = 0; i < countSpectrum; i++)
         {
-            var count = Mathf.Min(Mathf.Abs(i - p1),Mathf.Abs(i-p2));
-            if (count>=4)
+            var distance = Mathf.Min(Mathf.Abs(i - p1),Mathf.Abs(i-p2));
+            if (distance>=4)
             {
                 listResult[i] = 0;
             }
             else
             {
-                listResult[i] = (4 - count) / 4;
+                listResult[i] = (4 - distance) / 4;
             }
         }
 
@@ -89,7 +89,7 @@ public class MagicSpectrumLinearDouble : MagicSpectrum
 public class MagicSpectrumSin : MagicSpectrum
 {
     private float currentSpectrum = 0;
-    private float temp;
+    private float peak;
 
 
     public MagicSpectrumSin(int count) : base(count)
@@ -100,19 +100,19 @@ public class MagicSpectrumSin : MagicSpectrum
     {
         currentSpectrum += Game.Instance.fixedTimer.dt * Mathf.PI / 2;
 
-        temp =( Mathf.Cos(currentSpectrum) + 1) * (countSpectrum - 1) / 2;
+        peak =( Mathf.Cos(currentSpectrum) + 1) * (countSpectrum - 1) / 2;
 
         for (int i = 0; i < countSpectrum; i++)
         {
-            var count = Mathf.Abs(i - temp);
+            var distance = Mathf.Abs(i - peak);
 
-            if (count>=4)
+            if (distance>=4)
             {
                 listResult[i] = 0;
             }
             else
             {
-                listResult[i] = (4 - count) / 4;
+                listResult[i] = (4 - distance) / 4;
                 
             }
         }

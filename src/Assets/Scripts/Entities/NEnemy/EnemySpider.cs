@@ -24,7 +24,7 @@ public class EnemySpider : Enemy
 	{
 		currentAnimationName = "EnemySpider";
 		
-		startOffsetY = (int)(Game.Instance.map.tileH / 2);
+		startOffsetY = Game.Instance.map.tileH / 2;
 		
 		base.reset ();
 

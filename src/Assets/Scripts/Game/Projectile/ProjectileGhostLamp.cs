@@ -38,9 +38,9 @@ public class ProjectileGhostLamp : SimpleProjectile
 	public override void emitProjectileWhenDie ()
 	{
 		base.emitProjectileWhenDie ();
-		SimpleProjectile p = Game.Instance.fxManager.emitNewSimpleProjectileByT<ProjectileLampFire>(owner, false);
+		var p = Game.Instance.fxManager.emitNewSimpleProjectileByT<ProjectileLampFire>(owner, false);
 		p.config.forcePos = new Vector2(x, y);
-		(p as ProjectileLampFire).emitDir = 0;
+		p.emitDir = 0;
 		p.ReadyToShoot ();
 	}
 }

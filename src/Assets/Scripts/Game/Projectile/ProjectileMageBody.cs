@@ -36,9 +36,9 @@ public class ProjectileMageBody : SimpleProjectile
 		playerPos = Game.Instance.player.transform.position;
 		myPos = transform.position;
 		Vector3 dir = playerPos - myPos;
-		var dirrr = dir.normalized * baseVel;
-		xVel = dirrr.x;
-		yVel = dirrr.y;
+		var vel = dir.normalized * baseVel;
+		xVel = vel.x;
+		yVel = vel.y;
 	}
 
 	public override void ReadyToShoot ()

@@ -42,10 +42,10 @@ public class ProjectileMageHead : SimpleProjectile
 		if (dir == 1) {
 			float force = baseVel + fReverseForce;
 			fReverseForce -= 0.1f;
-			Vector3 dir = playerPos - myPos;
-			var maxVel = dir.normalized * force;
-			xVel = maxVel.x;
-			yVel = maxVel.y;
+			Vector3 toPlayer = playerPos - myPos;
+			var vel = toPlayer.normalized * force;
+			xVel = vel.x;
+			yVel = vel.y;
 			if (force <= 0) {
 				this.dir = -1;
 			}

@@ -20,11 +20,11 @@ public class ProjectilePlayerAnqi : SimpleProjectile
 		dir = CustomTools.rotateVector3(dir, startAngle * Mathf.Deg2Rad);
 
 
-		var dieBehavior = this.AddEntityBehavior<StraightTrace>();
-		dieBehavior.startVec = dir*8;
-		dieBehavior.acceleratedSpeed = 0;
-		dieBehavior.needRotate = true;
-		dieBehavior.rotateOffset = 180;
+		var startTrace = this.AddEntityBehavior<StraightTrace>();
+		startTrace.startVec = dir*8;
+		startTrace.acceleratedSpeed = 0;
+		startTrace.needRotate = true;
+		startTrace.rotateOffset = 180;
 		this.EnableProjectileBehavior<StraightTrace>(true);
 	}
 

@@ -130,9 +130,7 @@ public class BossEvilCommander : BossCForCmd
    {
       get
       {
-         CmdBossC tempCmd = (CmdBossC)_cmdDict[state];
-
-         return tempCmd._aniState;
+         return ((CmdBossC)_cmdDict[state])._aniState;
 
       }
    }
@@ -269,7 +267,6 @@ public class BossEvilCommander : BossCForCmd
          Bounds attackBounds = this.canAttackCollider.bounds;
 
          int comX = Mathf.Abs(Mathf.CeilToInt(this.x - Game.Instance.player.x));
-         int comY = Mathf.Abs(Mathf.CeilToInt(this.y - Game.Instance.player.y));
 
          if (comX <= attackBounds.size.x)
          {
@@ -289,7 +286,6 @@ public class BossEvilCommander : BossCForCmd
          Bounds watchBounds = this.watchCollider.bounds;
 
          int comX = Mathf.Abs(Mathf.CeilToInt(this.x - Game.Instance.player.x));
-         int comY = Mathf.Abs(Mathf.CeilToInt(this.y - Game.Instance.player.y));
          if (comX <= watchBounds.size.x)
          {
             isInWatchRange = true;

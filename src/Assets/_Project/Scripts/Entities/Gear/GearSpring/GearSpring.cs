@@ -38,7 +38,7 @@ public class GearSpring:SimpleGear
 	public override void handleAnimation (float dt)
 	{
 		base.handleAnimation (dt);
-		if (frame >= dicFrameZone [2].y)
+		if (frame >= dicFrameZone [EntityState.State1].y)
 		{
 			state = EntityState.Normal;
 		}
