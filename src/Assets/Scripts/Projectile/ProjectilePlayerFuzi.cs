@@ -18,9 +18,9 @@ public class ProjectilePlayerFuzi : SimpleProjectile
 		config.effectScale = 0.5f;
 		config.dirX = -1;
 		config.testEntityType = new[]{ TestEntityType.ENEMY };
-		var target = (owner.scaleX > 0 ? new Vector3 (1, 1).normalized : new Vector3 (-1, 1).normalized) * 10;
-		xVel = target.x;
-		yVel = target.y;
+		var vel = (owner.scaleX > 0 ? new Vector3 (1, 1).normalized : new Vector3 (-1, 1).normalized) * 10;
+		xVel = vel.x;
+		yVel = vel.y;
 		var aniTrace = AddEntityBehavior<AutoRotateSelf> ();
 		aniTrace.rotateSpeed = -20f;
 		EnableProjectileBehavior<AutoRotateSelf> ();

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ProjectileBossStone : SimpleProjectile
 {
     int forceFrame = 0;
-    int countDownTime = 0;
+    int landCount = 0;
     public ProjectileBossStone()
     {
     }
@@ -43,7 +43,7 @@ public class ProjectileBossStone : SimpleProjectile
     {
         base.reset();
         this.forceFrame = 0;
-        this.countDownTime = 0;
+        this.landCount = 0;
         this.onCollideDown += this.ProjectileBossStone_onCollideDown;
         this.onWall += ProjectileBossStone_onWall;
     }
@@ -55,7 +55,7 @@ public class ProjectileBossStone : SimpleProjectile
 
     private void ProjectileBossStone_onCollideDown(Entity entity = null)
     {
-        if (this.countDownTime < 2)
+        if (this.landCount < 2)
         {
             //反弹
             this.yVel = -this.yVelSrc * 2 / 3;
@@ -63,14 +63,14 @@ public class ProjectileBossStone : SimpleProjectile
             //掉落爆炸粒子
             Game.Instance.fxManager.emitParticles(new Vector2(this.x, this.y - 8f), 1f, FXParticleTypes.STONE, 10);
         }
-        else if (this.countDownTime >= 2)
+        else if (this.landCount >= 2)
         {
             this.onCollideDown -= this.ProjectileBossStone_onCollideDown;
             //落地
             this.yVel = 0;
             this.forceFrame = 2;
         }
-        this.countDownTime += 1;
+        this.landCount += 1;
     }
 
     public override void emitProjectileWhenDie()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ProjectileEvilFire : SimpleProjectile
 {
-    private bool isInit;
+    private bool isDelaying;
     private float delayClock;
     private float delayTime;
     public ProjectileEvilFire()
@@ -30,7 +30,7 @@ public class ProjectileEvilFire : SimpleProjectile
         config.dieParticleTypes = FXParticleTypes.None;
         config.disappearMode = ProjectileDisappearType.HitCheckAll;
         alive = true;
-        isInit = false;
+        isDelaying = false;
         delayClock = 0f;
         delayTime = 0f;
     }
@@ -39,13 +39,13 @@ public class ProjectileEvilFire : SimpleProjectile
     {
         if (Game.Instance.Paused) return;
 
-        if (isInit)
+        if (isDelaying)
         {
             delayClock += Game.Instance.fixedTimer.dt;
             if(delayClock >= delayTime)
             {
-                isInit = false;
-                InitPosition();
+                isDelaying = false;
+                Show();
             }
             return;
         }
@@ -55,11 +55,11 @@ public class ProjectileEvilFire : SimpleProjectile
     public void DelayShoot(float time)
     {
         delayTime = time;
-        isInit = true;
+        isDelaying = true;
         alpha = 0f;
     }
 
-    void InitPosition()
+    void Show()
     {
         alpha = 1;
     }

@@ -42,9 +42,9 @@ public class ProjectileFireSkullDrop : SimpleProjectile
     public override void emitProjectileWhenDie()
     {
         base.emitProjectileWhenDie();
-        var d = Game.Instance.fxManager.emitNewSimpleProjectileByT<ProjectileFloorFire>(owner,false);
-        d.config.duration = 25f;
-        d.config.forcePos = new Vector2(x, y);
-        d.ReadyToShoot();
+        var floorFire = Game.Instance.fxManager.emitNewSimpleProjectileByT<ProjectileFloorFire>(owner,false);
+        floorFire.config.duration = 25f;
+        floorFire.config.forcePos = new Vector2(x, y);
+        floorFire.ReadyToShoot();
     }
 }

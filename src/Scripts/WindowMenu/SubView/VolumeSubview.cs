@@ -84,14 +84,14 @@ public class VolumeSubview : CustomTabSubview
 		}
 	}
 
-	void setTaste (int arg)
+	void setTaste (int taste)
 	{
-		listTaste [arg - 1].setActive (true);
-		listTaste [1 - (arg - 1)].setActive (false);
+		listTaste [taste - 1].setActive (true);
+		listTaste [1 - (taste - 1)].setActive (false);
 		if (GameData.Instance.m_savedData.listVolume.Count >= 3) {
-			GameData.Instance.m_savedData.listVolume[2] = arg;
+			GameData.Instance.m_savedData.listVolume[2] = taste;
 		} else {
-			GameData.Instance.m_savedData.listVolume.Add (arg);
+			GameData.Instance.m_savedData.listVolume.Add (taste);
 		}
 	}
 

@@ -59,9 +59,7 @@ public partial class ProjectileSnakeFire : SimpleProjectile {
     {
         if(this.traceObj != null)
         {
-            float relX = 0;
-            float relY = 0;
-            Vector3 offset= new Vector3(traceObj.x + relX, traceObj.y + relY, 0) - new Vector3(this.x, this.y);
+            Vector3 offset= new Vector3(traceObj.x, traceObj.y, 0) - new Vector3(this.x, this.y);
             x += offset.x / 5;
             y += offset.y / 5;
             if(!traceObj.alive && offset.sqrMagnitude <= 50)
@@ -89,12 +87,11 @@ public partial class ProjectileSnakeFire : SimpleProjectile {
 
     void backToOwner()
     {
-        Entity owner = this.owner;
         Vector3 v0 = new Vector3(owner.x, owner.y);
         Vector3 curV = v0 - new Vector3(this.x, this.y);
         v0 = curV.normalized * 50 + v0;
-        float sqrt = curV.sqrMagnitude;
-        float time = Mathf.Sqrt(sqrt) * 0.6f / 50;
+        float sqrDis = curV.sqrMagnitude;
+        float time = Mathf.Sqrt(sqrDis) * 0.6f / 50;
 
         LeanTween.value(this.gameObject, updateX, this.x, v0.x, time).setEase(LeanTweenType.easeInOutQuint);
         LeanTween.value(this.gameObject, updateY, this.y, v0.y, time).setOnComplete(actionCancelAttack).setEase(LeanTweenType.easeInOutQuint);
@@ -103,12 +100,12 @@ public partial class ProjectileSnakeFire : SimpleProjectile {
     void backToPlayerTop()
     {
         
-        Entity owner = Game.Instance.player;
-        Vector3 v0 = new Vector3(owner.x, owner.y);
+        Entity player = Game.Instance.player;
+        Vector3 v0 = new Vector3(player.x, player.y);
         Vector3 curV = v0 - new Vector3(this.x, this.y);
         v0 = new Vector3(0, 100, 0) + v0;
-        float sqrt = curV.sqrMagnitude;
-        float time = Mathf.Sqrt(sqrt) * 0.6f / 50;
+        float sqrDis = curV.sqrMagnitude;
+        float time = Mathf.Sqrt(sqrDis) * 0.6f / 50;
 
         LeanTween.value(this.gameObject, updateX, this.x, v0.x, time).setEase(LeanTweenType.easeInOutQuint);
         LeanTween.value(this.gameObject, updateY, this.y, v0.y, time).setOnComplete(actionCancelAttack).setEase(LeanTweenType.easeInOutQuint);
@@ -132,12 +129,12 @@ public partial class ProjectileSnakeFire : SimpleProjectile {
     {
         Player player = Game.Instance.player;
         Vector3 dis = new Vector3(player.x, player.y) - new Vector3(this.x, this.y);
-        Vector3 s3 =  dis + dis.normalized * 80 + new Vector3(this.x, this.y);
+        Vector3 endPos =  dis + dis.normalized * 80 + new Vector3(this.x, this.y);
 
-        float sqrt = (s3 - new Vector3(this.x, this.y)).sqrMagnitude;
-        float time = Mathf.Sqrt(sqrt) * 0.6f / 50;
-        LeanTween.value(this.gameObject, updateX, this.x, s3.x, time).setEase(LeanTweenType.easeInOutQuint);
-        LeanTween.value(this.gameObject, updateY, this.y, s3.y, time).setOnComplete(backToPlayerTop).setEase(LeanTweenType.easeInOutQuint);
+        float sqrDis = (endPos - new Vector3(this.x, this.y)).sqrMagnitude;
+        float time = Mathf.Sqrt(sqrDis) * 0.6f / 50;
+        LeanTween.value(this.gameObject, updateX, this.x, endPos.x, time).setEase(LeanTweenType.easeInOutQuint);
+        LeanTween.value(this.gameObject, updateY, this.y, endPos.y, time).setOnComplete(backToPlayerTop).setEase(LeanTweenType.easeInOutQuint);
     }
 
     void updateX(float val)

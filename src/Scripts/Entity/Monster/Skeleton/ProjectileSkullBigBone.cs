@@ -31,18 +31,18 @@ public partial class ProjectileSkullBigBone : SimpleProjectile {
     {
         base.ReadyToShoot ();
 
-        float selfX = Game.Instance.player.x;
+        float targetX = Game.Instance.player.x;
         gravity = config.gravity;
-        float selfEndY = Game.Instance.player.y;
+        float endY = Game.Instance.player.y;
         float h = 30f;
-        float selfMidY = this.emitPos.y + h;
-        if (selfEndY > selfMidY)
-            selfEndY = selfMidY;
-        float t = Mathf.Sqrt (h * 2f / gravity);
-        float t1 = Mathf.Sqrt ( (selfMidY - selfEndY) * 2f / gravity);
-        float t2 = t + t1;
-        this.yVel = t * gravity;
-        this.xVel = (selfX - this.emitPos.x) / t2;
+        float peakY = this.emitPos.y + h;
+        if (endY > peakY)
+            endY = peakY;
+        float riseTime = Mathf.Sqrt (h * 2f / gravity);
+        float fallTime = Mathf.Sqrt ( (peakY - endY) * 2f / gravity);
+        float flightTime = riseTime + fallTime;
+        this.yVel = riseTime * gravity;
+        this.xVel = (targetX - this.emitPos.x) / flightTime;
     }
 
     public override void reset ()

@@ -32,7 +32,6 @@ public partial class ProjectileSwordAnti : SimpleProjectile {
 
         config.boxColliderCenter = Vector2.zero;
         config.boxColliderSize = new Vector2(25, 30);
-        float selfX = Game.Instance.player.x;
         
         gravity = config.gravity;
         isIntPos = false;
