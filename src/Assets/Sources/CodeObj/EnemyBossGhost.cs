@@ -101,11 +101,11 @@ public class EnemyBossGhost : Enemy {
 
     #region Event handling
 
-    public void moveTo(Vector3 obj, Action afterTrace)
+    public void moveTo(Vector3 targetPos, Action afterTrace)
     {
         alphaTo(0,1, null);
 
-        LeanTween.value(gameObject, updatePos, new Vector3(x,y), obj, 2f)
+        LeanTween.value(gameObject, updatePos, new Vector3(x,y), targetPos, 2f)
              .setOnComplete(afterTrace)
              .setEase(LeanTweenType.easeOutQuad);
     }

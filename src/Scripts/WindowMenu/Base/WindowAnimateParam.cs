@@ -67,7 +67,7 @@ public class WindowAnimateParam_SlideIn : WindowAnimateParam
 
 		window.EnableButtons (false);
 		window.transform.localPosition = hidePosition;
-		window.transform.localScale = new Vector3 (1, 1, 1);
+		window.transform.localScale = Vector3.one;
 		LeanTween.moveLocal (window.gameObject, showPosition, animationSpeed).setEase (LeanTweenType.easeOutCubic).setOnComplete (slideInCompleted);
 		AudioManager.Instance.PlaySound ("menu_whoosh");
 	}
@@ -104,7 +104,7 @@ public class WindowAnimateParam_SlideOut : WindowAnimateParam
 
 		window.EnableButtons (false);
 		window.transform.localPosition = showPosition;
-		window.transform.localScale = new Vector3 (1, 1, 1);
+		window.transform.localScale = Vector3.one;
 		LeanTween.moveLocal (window.gameObject, hidePosition, animationSpeed).setEase (LeanTweenType.easeOutCubic).setOnComplete (slideOutCompleted);
 		AudioManager.Instance.PlaySound ("menu_whoosh");
 	}

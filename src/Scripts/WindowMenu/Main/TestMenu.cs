@@ -12,13 +12,13 @@ public class TestMenu : CustomWindow
 
 	public void Awake ()
 	{
-		onShowInComplete -= new CustomWindowEvent (slideInComplete);
-		onShowInComplete += new CustomWindowEvent (slideInComplete);
+		onShowInComplete -= slideInComplete;
+		onShowInComplete += slideInComplete;
 	}
 
 	public void OnDestroy ()
 	{
-		onShowInComplete -= new CustomWindowEvent (slideInComplete);
+		onShowInComplete -= slideInComplete;
 	}
 
 	#region implemented abstract members of CustomWindow

@@ -61,9 +61,9 @@ public partial class ProjectileZombieBone : SimpleProjectile {
     {
         Vector3 middleVec = (sV + eV) * 0.5f; 
         middleVec += offset;
-        Vector3 sView = sV - middleVec;
-        Vector3 eView = eV - middleVec;
-        this.frameV = Vector3.Slerp(sView,  eView, speed);
+        Vector3 sCenter = sV - middleVec;
+        Vector3 eCenter = eV - middleVec;
+        this.frameV = Vector3.Slerp(sCenter,  eCenter, speed);
         frameV += middleVec;
 
         x = frameV.x;
